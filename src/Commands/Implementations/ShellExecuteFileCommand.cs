@@ -1,0 +1,84 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.ComponentModel.Composition;
+using System.ComponentModel;
+using System.Windows.Input;
+using Cyteno.Emaroo.Helpers;
+using Cyteno.Emaroo.Services;
+
+namespace Cyteno.Emaroo.Commands.Implementations
+{
+    /// <summary>
+    /// Opens a file through the shell, elevated when an admin marker exists, and then exits the
+    /// launcher.
+    /// </summary>
+    [Export]
+    public class ShellExecuteFileCommand : Command<string>
+    {
+        [Import]
+        public IErrorReporter ErrorReporter { get; set; }
+
+        [Import(typeof(ExitApplicationCommand))]
+        public ICommand ExitApplicationCommand { get; set; }
+
+        protected override void DoExecute(string parameter)
+        {
+            // The parameter is the file path; the working directory is taken as its folder.
+            var workingDirectory = parameter;
+            var processStartInfo = new ProcessStartInfo(workingDirectory)
+                                       {
+                                           ErrorDialog = true,
+                                           UseShellExecute = true,
+                                           WorkingDirectory = FileHelper.GetDirectoryPath(workingDirectory)
+                                       };
+
+            var errorMessage = "Error opening \"" + workingDirectory + "\".";
+            try
+            {
+                // The "runas" verb is used only when UAC is on and the file has an admin-rights
+                // marker.
+                if (UacHelper.IsUacEnabled
+                    && MarkerFileHelper.CheckAdminRightsMarkerExists(workingDirectory, MruProviders.MruItemKind.File))
+                {
+                    processStartInfo.Verb = "runas";
+                }
+
+                Process.Start(processStartInfo);
+            }
+            catch (Win32Exception exception)
+            {
+                // This HRESULT is the generic E_FAIL code. Here it is treated as the user
+                // declining the prompt, which ends silently without exiting.
+                if (exception.HResult == -2147467259)
+                {
+                    return; // canceled by user, nothing to bother about
+                }
+
+                ErrorReporter.ReportProblem(errorMessage, exception);
+            }
+            catch (Exception exception)
+            {
+                ErrorReporter.ReportProblem(errorMessage, exception);
+            }
+
+            // Reached after success and also after a reported error, so the application exits in
+            // both cases.
+            ExitApplicationCommand.Execute(null);
+        }
+
+        protected override bool DoCanExecute(string parameter)
+        {
+            try
+            {
+                // File.Exists returns false for directories, so only files enable the command.
+                var result = (parameter != null) && File.Exists(parameter);
+                return result;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}

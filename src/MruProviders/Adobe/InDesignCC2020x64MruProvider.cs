@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+
+namespace Cyteno.Emaroo.MruProviders.Adobe
+{
+    /// <summary>
+    /// Exported through MEF so the launcher finds it without explicit registration.
+    /// </summary>
+    [Export(typeof(IMruProvider))]
+    public class InDesignCC2020x64MruProvider : InDesignMruProvider
+    {
+        /// <summary>
+        /// This key must match the key of the executable provider for the same program.
+        /// </summary>
+        public InDesignCC2020x64MruProvider() : base("indesigncc2020x64")
+        {
+        }
+    }
+}

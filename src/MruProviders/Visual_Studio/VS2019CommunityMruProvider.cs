@@ -1,0 +1,16 @@
+using System.ComponentModel.Composition;
+
+namespace Cyteno.Emaroo.MruProviders.Visual_Studio
+{
+    /// <summary>
+    /// Community, Enterprise and Professional all use "16.0"; only InstanceId tells them apart.
+    /// </summary>
+    [Export(typeof (IMruProvider))]
+    public class VS2019CommunityMruProvider : PrivateRegistryBasedVisualStudioMruProvider
+    {
+        public VS2019CommunityMruProvider() : base("vs2019com", "16.0")
+        {
+            // empty on purpose
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel.Composition;
+
+namespace Cyteno.Emaroo.MruProviders.Visual_Studio
+{
+    /// <summary>
+    /// Community, Enterprise and Professional all use "17.0"; only InstanceId tells them apart.
+    /// </summary>
+    [Export(typeof (IMruProvider))]
+    public class VS2022ProfessionalMruProvider : PrivateRegistryBasedVisualStudioMruProvider
+    {
+        public VS2022ProfessionalMruProvider() : base("vs2022pro", "17.0")
+        {
+            // empty on purpose
+        }
+    }
+}
