@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Cyteno.Emaroo.ViewModels;
 using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.CommonInformation;
 
 namespace Cyteno.Emaroo.Services
 {

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using System.ComponentModel.Composition;
 using System.Windows.Media;
 using Cyteno.Emaroo.Commands;
-using Cyteno.Emaroo.Events;
 using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.ViewModels

@@ -1,0 +1,10 @@
+namespace Cyteno.Emaroo.Commands
+{
+    /// <summary>
+    /// When a context menu entry is shown.
+    /// </summary>
+    public enum ContextMenuItemVisibility
+    {
+        Always
+    }
+}

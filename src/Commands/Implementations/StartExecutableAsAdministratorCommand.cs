@@ -1,0 +1,13 @@
+using System.ComponentModel.Composition;
+using Cyteno.Emaroo.ViewModels;
+
+namespace Cyteno.Emaroo.Commands.Implementations
+{
+    // SKELETON: to be written for real
+    [Export]
+    public class StartExecutableAsAdministratorCommand : Command
+    {
+        protected override void DoExecute() { throw new System.NotImplementedException(); }
+        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cyteno.Emaroo.ExecutableProviders
+{
+    public enum ExecutableAvailability
+    {
+        Unknown,
+        Available,
+        NotAvailable
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.Composition.Hosting;
+
+namespace Cyteno.Emaroo.ExecutableProviders
+{
+    // SKELETON: to be written for real
+    public class ExecutableProviderCatalog : TypeCatalog
+    {
+        public ExecutableProviderCatalog() : base() { }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Cyteno.Emaroo.Configuration;
+using Cyteno.Emaroo.MruProviders;
+using Cyteno.Emaroo.Services.Macros;
+using Cyteno.Emaroo.ViewModels;
+
+namespace Cyteno.Emaroo.Helpers
+{
+    // SKELETON: to be written for real
+    public static class CustomActionConfigurationPackager
+    {
+        public static string Package(CustomActionConfiguration customAction) { throw new System.NotImplementedException(); }
+        public static bool IsPackage(string text) { throw new System.NotImplementedException(); }
+        public static CustomActionConfiguration Unpackage(string text) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Cyteno.Emaroo.Configuration;
+using Cyteno.Emaroo.MruProviders;
+using Cyteno.Emaroo.Services.Macros;
+using Cyteno.Emaroo.ViewModels;
+
+namespace Cyteno.Emaroo.Helpers
+{
+    // SKELETON: to be written for real
+    public static class TextSearch
+    {
+        public static bool IsMatch(string text, string pattern, TextSearchType type) { throw new System.NotImplementedException(); }
+    }
+}

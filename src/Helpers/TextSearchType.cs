@@ -1,0 +1,8 @@
+namespace Cyteno.Emaroo.Helpers
+{
+    public enum TextSearchType
+    {
+        AsSpecified,
+        AutoWildcards
+    }
+}

@@ -1,0 +1,10 @@
+namespace Cyteno.Emaroo.MruProviders
+{
+    public enum MruItemKind
+    {
+        Unknown,
+        File,
+        Directory,
+        Mixed
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cyteno.Emaroo.MruProviders
+{
+    public enum MruProviderCatalogOptions
+    {
+        None
+    }
+}

@@ -1,0 +1,11 @@
+using Cyteno.Emaroo.Configuration;
+
+namespace Cyteno.Emaroo.Services
+{
+    public interface IApplicationDataPersistenceService
+    {
+        PersistentApplicationData2 ApplicationData { get; }
+
+        void Save();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cyteno.Emaroo.Services
+{
+    public interface IExecutableAvailabilityProvider
+    {
+        bool IsAvailable(string executablePath);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cyteno.Emaroo.Services
+{
+	public interface IGlobalOptionsService
+	{
+		bool ShowHiddenItems { get; set; }
+
+		bool ShowMissingItems { get; set; }
+	}
+}

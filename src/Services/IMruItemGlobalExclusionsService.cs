@@ -1,0 +1,14 @@
+namespace Cyteno.Emaroo.Services
+{
+    /// <summary>
+    /// Directories whose items are never listed.
+    /// </summary>
+    public interface IMruItemGlobalExclusionsService
+    {
+        bool IsDirectoryExcluded(string directoryName);
+
+        void LoadDirectoryExclusions(string fileName);
+
+        void AddDirectoryExclusion(string exclusion);
+    }
+}

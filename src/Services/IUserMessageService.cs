@@ -1,0 +1,7 @@
+namespace Cyteno.Emaroo.Services
+{
+    public interface IUserMessageService
+    {
+        void ShowMessage(string message);
+    }
+}

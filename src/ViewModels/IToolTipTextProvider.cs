@@ -1,0 +1,7 @@
+namespace Cyteno.Emaroo.ViewModels
+{
+    public interface IToolTipTextProvider
+    {
+        string ToolTipText { get; }
+    }
+}
