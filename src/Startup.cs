@@ -38,7 +38,7 @@ namespace Cyteno.Emaroo
         private static string GetApplicationFileName()
         {
             var path = new Uri(Assembly.GetEntryAssembly().CodeBase);
-            return path.AbsolutePath;
+            return path.LocalPath;
         }
 
         /// <summary>

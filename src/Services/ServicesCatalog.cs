@@ -31,7 +31,8 @@ namespace Cyteno.Emaroo.Services
 				typeof(CompleteSetupCommandService),
 				typeof(ConfigurationService),
 				typeof(MacroReplacementService),
-				typeof(GlobalOptionsService)
+				typeof(GlobalOptionsService),
+				typeof(PageCollectionProvider)
 			)
 		{
 			// Does nothing else.

@@ -164,9 +164,8 @@ namespace Cyteno.Emaroo.ViewModels
 		private void ExecuteImportCustomActionCommand()
 		{
 			int customActionIndex = SelectedCustomActionIndex;
-			// Import stops when the selected index is 1; with any other index, including -1,
-			// InsertCustomAction places the import after the selection or appends it.
-			if (customActionIndex == 1) return;
+			// InsertCustomAction places the import after the selection, or appends it when nothing
+			// is selected (-1).
 
 			string importFile = string.Empty;
 			bool fileSpecified = FileDialogService.SpecifyFileForOpening("Import Custom Action", Resources.CustomActionFileDialogFileTypeMask, Resources.CustomActionFileDialogDefaultExtension, ref importFile);
