@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using Cyteno.Emaroo.ExecutableProviders;
+using Cyteno.Emaroo.ExecutableProviders.VisualStudio;
 using Cyteno.Emaroo.MruProviders;
 using Cyteno.Emaroo.MruProviders.Visual_Studio;
 using Cyteno.Emaroo.ViewModels;
@@ -134,7 +135,7 @@ namespace Cyteno.Emaroo.Services
 		{
 			if (mruProvider is PrivateRegistryBasedVisualStudioMruProvider visualStudioMruProvider)
 			{
-				visualStudioMruProvider.InstanceId = GetInstanceId(executableProvider);
+				visualStudioMruProvider.InstanceId = ((SetupInstanceVisualStudioExecutableProvider)executableProvider).InstanceId;
 			}
 
 			var jumpListMruProvider = mruProvider as JumpListBasedMruProvider;
@@ -153,13 +154,6 @@ namespace Cyteno.Emaroo.Services
 
 			page.SetProvider(mruProvider);
 			return page;
-		}
-
-		private static string GetInstanceId(IExecutableProvider executableProvider)
-		{
-			// TODO after merging the Visual Studio 2017-2026 executable providers: read InstanceId
-			// through their class instead.
-			return executableProvider.GetType().GetProperty("InstanceId")?.GetValue(executableProvider) as string;
 		}
 
 		private void HandleCurrentPageChanged(object sender, PageChangedEventArgs e)
