@@ -96,12 +96,12 @@ namespace Cyteno.Emaroo.Services
 						processStartInfo.FileName = executablePath;
 					}
 
-					if (hasChanged(processStartInfo.FileName, arguments))
+					if (hasChanged(processStartInfo.Arguments, arguments))
 					{
 						processStartInfo.Arguments = arguments;
 					}
 
-					if (hasChanged(processStartInfo.FileName, workingDirectory))
+					if (hasChanged(processStartInfo.WorkingDirectory, workingDirectory))
 					{
 						processStartInfo.WorkingDirectory = workingDirectory;
 					}

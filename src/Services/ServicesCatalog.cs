@@ -31,7 +31,12 @@ namespace Cyteno.Emaroo.Services
 				typeof(CompleteSetupCommandService),
 				typeof(ConfigurationService),
 				typeof(MacroReplacementService),
-				typeof(GlobalOptionsService)
+				typeof(GlobalOptionsService),
+				typeof(MessageBoxService),
+				typeof(FileDialogService),
+				typeof(ApplicationRestartService),
+				typeof(ContextMenuService),
+				typeof(CustomActionDialogService)
 			)
 		{
 			// Does nothing else.

@@ -261,13 +261,10 @@ namespace Cyteno.Emaroo.ViewModels
 							mergeStepAlternatives.Replace = configurationMerge.GetReplaceCustomAction(existingExecutableConfiguration, mergePair.ImportedItem, mergePair.ExistingItem, customActionViewModelToBeImported, existingCustomActionViewModel);
 						}
 
-						// The recommendation reads Update; with no Update alternative assigned
-						// here, the selected step depends on how
-						// CustomActionConfigurationMergeStepAlternatives resolves it.
 						if (IsImportedConfigurationNewer(mergePair.ExistingItem, mergePair.ImportedItem))
 						{
-							// Imported custom action is newer; recommend updating to user and expand the node...
-							mergeStepAlternatives.SelectedStep = mergeStepAlternatives.Update;
+							// Imported custom action is newer; recommend replacing the existing one to user and expand the node...
+							mergeStepAlternatives.SelectedStep = mergeStepAlternatives.Replace;
 							mergeStepAlternatives.IsExpanded = true;
 						}
 						else
