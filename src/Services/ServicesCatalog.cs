@@ -32,7 +32,12 @@ namespace Cyteno.Emaroo.Services
 				typeof(ConfigurationService),
 				typeof(MacroReplacementService),
 				typeof(GlobalOptionsService),
-				typeof(PageCollectionProvider)
+				typeof(PageCollectionProvider),
+				typeof(MessageBoxService),
+				typeof(FileDialogService),
+				typeof(ApplicationRestartService),
+				typeof(ContextMenuService),
+				typeof(CustomActionDialogService)
 			)
 		{
 			// Does nothing else.
