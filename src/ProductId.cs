@@ -144,7 +144,8 @@ namespace Cyteno.Emaroo
         /// <summary>
         /// Registration order decides the index. Visual Studio, Code and Blend come first (0..22),
         /// so PhotoshopCC2026x64 is 23. Word, Excel and PowerPoint come after the other products
-        /// even though they are declared earlier. Typora is last, at 110.
+        /// even though they are declared earlier. Typora is at 110; InDesign CC 2025 and 2026 were
+        /// appended after it, at 111 and 112.
         /// </summary>
         static ProductId()
         {
@@ -270,7 +271,9 @@ namespace Cyteno.Emaroo
             s_indexById[ExplorerX86] = index++;
             s_indexById[Notepad] = index++;
             s_indexById[Typora] = index++;
-            // After the 111 registrations above, Count is 111.
+            s_indexById[InDesignCC2025x64] = index++;
+            s_indexById[InDesignCC2026x64] = index++;
+            // After the 113 registrations above, Count is 113.
             Count = index;
         }
 

@@ -1,23 +1,95 @@
 using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using System.IO;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Where the program keeps its own files, and path helpers that do not fail on the odd texts a
+    /// list of recently used items may hold.
+    /// </summary>
     public static class FileHelper
     {
-        public static string ApplicationDataDirectoryPath => throw new System.NotImplementedException();
-        public static string VersionIndependentApplicationDataDirectoryPath => throw new System.NotImplementedException();
-        public static string MarkerFileRootDirectoryPath => throw new System.NotImplementedException();
-        public static void ClearMarkerFileRootDirectory() { throw new System.NotImplementedException(); }
-        public static string GetDirectoryPath(string path) { throw new System.NotImplementedException(); }
-        public static string GetValidFileName(string name) { throw new System.NotImplementedException(); }
+        private const string VendorName = "Cyteno";
+        private const string ProductName = "Emaroo";
+        private const string MarkerFileDirectoryName = "SetupMarkers";
+
+        /// <summary>
+        /// %APPDATA%\Cyteno\Emaroo: holds one folder per program version. Items below it are never
+        /// listed, as the setup's marker files live there.
+        /// </summary>
+        public static string VersionIndependentApplicationDataDirectoryPath
+            => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), VendorName, ProductName);
+
+        /// <summary>
+        /// The folder of this version, named by its full version text, e.g. ...\Cyteno\Emaroo\8.0.0.0.
+        /// </summary>
+        public static string ApplicationDataDirectoryPath
+            => Path.Combine(VersionIndependentApplicationDataDirectoryPath, VersionHelper.GetCurrentVersionAsFullText());
+
+        /// <summary>
+        /// Each setup run writes its marker file into a folder of its own below this one.
+        /// </summary>
+        public static string MarkerFileRootDirectoryPath
+            => Path.Combine(ApplicationDataDirectoryPath, MarkerFileDirectoryName);
+
+        /// <summary>
+        /// Deletes the marker root with every marker left in it; a missing root is fine.
+        /// </summary>
+        public static void ClearMarkerFileRootDirectory()
+        {
+            string rootDirectoryPath = MarkerFileRootDirectoryPath;
+            if (Directory.Exists(rootDirectoryPath))
+            {
+                Directory.Delete(rootDirectoryPath, true);
+            }
+        }
+
+        /// <summary>
+        /// The directory part of a path as <see cref="Path.GetDirectoryName(string)"/> gives it
+        /// (null for a root). A text that is no valid path gives the part before its last separator
+        /// instead of an exception; an empty text stays empty.
+        /// </summary>
+        public static string GetDirectoryPath(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return path;
+            }
+
+            try
+            {
+                return Path.GetDirectoryName(path);
+            }
+            catch (ArgumentException)
+            {
+            }
+            catch (NotSupportedException)
+            {
+            }
+            catch (PathTooLongException)
+            {
+            }
+
+            int separatorIndex = path.LastIndexOfAny(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar });
+            return separatorIndex < 0 ? string.Empty : path.Substring(0, separatorIndex);
+        }
+
+        /// <summary>
+        /// Replaces every character a file name cannot hold by '_'.
+        /// </summary>
+        public static string GetValidFileName(string name)
+        {
+            char[] characters = name.ToCharArray();
+            char[] invalidCharacters = Path.GetInvalidFileNameChars();
+            for (int index = 0; index < characters.Length; index++)
+            {
+                if (Array.IndexOf(invalidCharacters, characters[index]) >= 0)
+                {
+                    characters[index] = '_';
+                }
+            }
+
+            return new string(characters);
+        }
     }
 }

@@ -1,20 +1,89 @@
 using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using System.IO;
+using System.Linq;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Windows keeps an application's jump lists in %APPDATA%\Microsoft\Windows\Recent, in
+    /// AutomaticDestinations and CustomDestinations, each file named by the application id.
+    /// </summary>
     public static class JumpListFileHelper
     {
-        public static string AutomaticDestinationsDirectoryPath => throw new System.NotImplementedException();
-        public static string CustomDestinationsDirectoryPath => throw new System.NotImplementedException();
-        public static string FindApplicationIdFromMarkerFile(string markerFilePath, DateTime earliestModificationDate) { throw new System.NotImplementedException(); }
+        private const string AutomaticDestinationsExtension = ".automaticDestinations-ms";
+        private const string CustomDestinationsExtension = ".customDestinations-ms";
+
+        private static string RecentDirectoryPath
+            => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Windows", "Recent");
+
+        public static string AutomaticDestinationsDirectoryPath => Path.Combine(RecentDirectoryPath, "AutomaticDestinations");
+
+        public static string CustomDestinationsDirectoryPath => Path.Combine(RecentDirectoryPath, "CustomDestinations");
+
+        /// <summary>
+        /// Finds the jump list that an application wrote after <paramref name="earliestModificationDate"/>
+        /// for the marker file it was made to open, and returns that application's id, the base name
+        /// of the jump list file; null while no such jump list exists. Files that cannot be read, such
+        /// as one the application is just writing, are passed over.
+        /// </summary>
+        public static string FindApplicationIdFromMarkerFile(string markerFilePath, DateTime earliestModificationDate)
+        {
+            foreach (FileInfo file in GetJumpListFilesModifiedSince(AutomaticDestinationsDirectoryPath, AutomaticDestinationsExtension, earliestModificationDate))
+            {
+                try
+                {
+                    var jumpList = JumpList.JumpList.LoadAutoJumplist(file.FullName, 1252);
+                    if (jumpList.DestListEntries.Any(entry => MentionsMarkerFile(entry.Path, markerFilePath) ||
+                                                              MentionsMarkerFile(entry.Lnk?.Arguments, markerFilePath)))
+                    {
+                        return GetApplicationId(file, AutomaticDestinationsExtension);
+                    }
+                }
+                catch (Exception)
+                {
+                    // Not readable (yet); the caller tries again later.
+                }
+            }
+
+            foreach (FileInfo file in GetJumpListFilesModifiedSince(CustomDestinationsDirectoryPath, CustomDestinationsExtension, earliestModificationDate))
+            {
+                try
+                {
+                    var jumpList = JumpList.JumpList.LoadCustomJumplist(file.FullName, 1252);
+                    if (jumpList.Entries.SelectMany(entry => entry.LnkFiles)
+                        .Any(lnkFile => MentionsMarkerFile(lnkFile.Name, markerFilePath) ||
+                                        MentionsMarkerFile(lnkFile.Arguments, markerFilePath)))
+                    {
+                        return GetApplicationId(file, CustomDestinationsExtension);
+                    }
+                }
+                catch (Exception)
+                {
+                    // Not readable (yet); the caller tries again later.
+                }
+            }
+
+            return null;
+        }
+
+        private static FileInfo[] GetJumpListFilesModifiedSince(string directoryPath, string extension, DateTime earliestModificationDate)
+        {
+            var directory = new DirectoryInfo(directoryPath);
+            if (!directory.Exists)
+            {
+                return new FileInfo[0];
+            }
+
+            return directory.GetFiles("*" + extension)
+                .Where(file => file.LastWriteTime >= earliestModificationDate)
+                .OrderByDescending(file => file.LastWriteTime)
+                .ToArray();
+        }
+
+        private static bool MentionsMarkerFile(string text, string markerFilePath)
+            => text != null && text.IndexOf(markerFilePath, StringComparison.OrdinalIgnoreCase) >= 0;
+
+        private static string GetApplicationId(FileInfo file, string extension)
+            => file.Name.Substring(0, file.Name.Length - extension.Length);
     }
 }

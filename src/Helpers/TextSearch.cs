@@ -1,18 +1,33 @@
-using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using System.Text.RegularExpressions;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Matches a text against a pattern with the wildcards '*' (any run of characters) and '?'
+    /// (one character), ignoring case. The pattern must cover the whole text.
+    /// </summary>
     public static class TextSearch
     {
-        public static bool IsMatch(string text, string pattern, TextSearchType type) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// <see cref="TextSearchType.AsSpecified"/> takes the pattern as given, so "C:\Temp" matches
+        /// only C:\Temp and "C:\Temp\*" everything below it. <see cref="TextSearchType.AutoWildcards"/>
+        /// lets a pattern without wildcards match anywhere in the text, as if enclosed in '*'.
+        /// A null text matches nothing.
+        /// </summary>
+        public static bool IsMatch(string text, string pattern, TextSearchType type)
+        {
+            if (text == null || pattern == null)
+            {
+                return false;
+            }
+
+            if (type == TextSearchType.AutoWildcards && pattern.IndexOfAny(new[] { '*', '?' }) < 0)
+            {
+                pattern = "*" + pattern + "*";
+            }
+
+            string regularExpression = "^" + Regex.Escape(pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
+            return Regex.IsMatch(text, regularExpression, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Singleline);
+        }
     }
 }

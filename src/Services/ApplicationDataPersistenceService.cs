@@ -137,7 +137,7 @@ namespace Cyteno.Emaroo.Services
                     if (data != null)
                     {
                         // Older files hold only page ids; display names are rebuilt from them.
-                        TryAssign<List<string>>(value => applicationData.HiddenPages = value.Select(pageId => new HiddenExecutableConfiguration(pageId, ProductName.GetDisplayName(pageId))).ToList(), () => data.HiddenPagesIds);
+                        TryAssign<List<string>>(value => applicationData.HiddenPages = value.Select(pageId => new HiddenExecutableConfiguration(pageId, ProductName.GetDisplayName(pageId))).ToList(), () => data.HiddenPageIds);
                         // Runs after the id-based assignment, so a HiddenPages list in the file
                         // overrides the rebuilt one.
                         TryAssign<List<HiddenExecutableConfiguration>>(value => applicationData.HiddenPages = value, () => data.HiddenPages);

@@ -2,10 +2,17 @@ using System.ComponentModel.Composition;
 
 namespace Cyteno.Emaroo.MruProviders.Adobe
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Exported through MEF so the launcher finds it without explicit registration.
+    /// </summary>
     [Export(typeof(IMruProvider))]
     public class IllustratorCC2025x64MruProvider : IllustratorMruProvider
     {
-        public IllustratorCC2025x64MruProvider() : base("illustratorcc2025x64") { }
+        /// <summary>
+        /// This key must match the key of the executable provider for the same program.
+        /// </summary>
+        public IllustratorCC2025x64MruProvider() : base(ProductId.IllustratorCC2025x64)
+        {
+        }
     }
 }

@@ -2,10 +2,17 @@ using System.ComponentModel.Composition;
 
 namespace Cyteno.Emaroo.MruProviders.Adobe
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Exported through MEF so the launcher finds it without explicit registration.
+    /// </summary>
     [Export(typeof(IMruProvider))]
     public class IllustratorCC2026x64MruProvider : IllustratorMruProvider
     {
-        public IllustratorCC2026x64MruProvider() : base("illustratorcc2026x64") { }
+        /// <summary>
+        /// The id is "illustratorcc2025x66", as the executable provider and ProductId spell it.
+        /// </summary>
+        public IllustratorCC2026x64MruProvider() : base(ProductId.IllustratorCC2026x64)
+        {
+        }
     }
 }

@@ -1,11 +1,13 @@
-using System.Collections.Generic;
-
 namespace Cyteno.Emaroo.MruProviders.Adobe
 {
-    // SKELETON: to be written for real
-    public class IllustratorMruProvider : JumpListBasedMruFileProvider
-    {
-        protected IllustratorMruProvider(string id) : base(id, null) { }
-        protected override IEnumerable<JumpListEntry> DoProcessCustomJumpList(List<JumpList.Custom.Entry> jumpListEntries) { throw new System.NotImplementedException(); }
-    }
+	/// <summary>
+	/// Base of the Illustrator providers, one per release and bitness.
+	/// </summary>
+	public class IllustratorMruProvider : AdobeMruProvider
+	{
+		protected IllustratorMruProvider(string id)
+			: base(id)
+		{
+		}
+	}
 }

@@ -1,11 +1,13 @@
-using System.Collections.Generic;
-
 namespace Cyteno.Emaroo.MruProviders.Adobe
 {
-    // SKELETON: to be written for real
-    public class InDesignMruProvider : JumpListBasedMruFileProvider
-    {
-        protected InDesignMruProvider(string id) : base(id, null) { }
-        protected override IEnumerable<JumpListEntry> DoProcessCustomJumpList(List<JumpList.Custom.Entry> jumpListEntries) { throw new System.NotImplementedException(); }
-    }
+	/// <summary>
+	/// Base of the InDesign providers, one per release and bitness.
+	/// </summary>
+	public class InDesignMruProvider : AdobeMruProvider
+	{
+		protected InDesignMruProvider(string id)
+			: base(id)
+		{
+		}
+	}
 }

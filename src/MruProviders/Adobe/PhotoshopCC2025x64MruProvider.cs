@@ -2,10 +2,17 @@ using System.ComponentModel.Composition;
 
 namespace Cyteno.Emaroo.MruProviders.Adobe
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Exported through MEF so the launcher finds it without explicit registration.
+    /// </summary>
     [Export(typeof(IMruProvider))]
     public class PhotoshopCC2025x64MruProvider : PhotoshopMruProvider
     {
-        public PhotoshopCC2025x64MruProvider() : base("photoshopcc2025x64") { }
+        /// <summary>
+        /// This key must match the key of the executable provider for the same program.
+        /// </summary>
+        public PhotoshopCC2025x64MruProvider() : base(ProductId.PhotoshopCC2025x64)
+        {
+        }
     }
 }
