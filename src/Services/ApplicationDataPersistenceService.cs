@@ -137,7 +137,7 @@ namespace Cyteno.Emaroo.Services
                     if (data != null)
                     {
                         // Older files hold only page ids; display names are rebuilt from them.
-                        TryAssign<List<string>>(value => applicationData.HiddenPages = value.Select(pageId => new HiddenExecutableConfiguration(pageId, ProductName.GetDisplayName(pageId))).ToList(), () => data.HiddenPagesIds);
+                        TryAssign<List<string>>(value => applicationData.HiddenPages = value.Select(pageId => new HiddenExecutableConfiguration(pageId, ProductName.GetDisplayName(pageId))).ToList(), () => data.HiddenPageIds);
                         // Runs after the id-based assignment, so a HiddenPages list in the file
                         // overrides the rebuilt one.
                         TryAssign<List<HiddenExecutableConfiguration>>(value => applicationData.HiddenPages = value, () => data.HiddenPages);
@@ -146,6 +146,8 @@ namespace Cyteno.Emaroo.Services
                         TryAssign<DpiInfo>(value => applicationData.Dpi = value, () => data.Dpi);
                         TryAssign<BitmapCache>(value => applicationData.BitmapCache = value, () => data.BitmapCache);
                         TryAssign<string>(value => applicationData.CurrentPageId = value, () => data.CurrentPageId);
+                        TryAssign<bool>(value => applicationData.ShowHiddenItems = value, () => data.ShowHiddenItems);
+                        TryAssign<bool>(value => applicationData.ShowMissingItems = value, () => data.ShowMissingItems);
                     }
                 }
 
