@@ -1,14 +1,13 @@
-using System;
-using System.Drawing;
+using Microsoft.Win32;
 
 namespace Cyteno.Emaroo.Helpers
 {
     /// <summary>
-    /// The resolution of the primary display.
+    /// The resolution of the display, as Windows applied it at sign-in (96 dpi when not set).
     /// </summary>
     public static class DpiHelper
     {
-        private const float StandardDpi = 96f;
+        private const int StandardDpi = 96;
 
         private static DpiInfo s_currentDpi;
 
@@ -18,10 +17,8 @@ namespace Cyteno.Emaroo.Helpers
             {
                 if (s_currentDpi == null)
                 {
-                    using (var graphics = Graphics.FromHwnd(IntPtr.Zero))
-                    {
-                        s_currentDpi = new DpiInfo(graphics.DpiX, graphics.DpiY);
-                    }
+                    var dpi = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", null) as int? ?? StandardDpi;
+                    s_currentDpi = new DpiInfo(dpi, dpi);
                 }
 
                 return s_currentDpi;
@@ -31,6 +28,6 @@ namespace Cyteno.Emaroo.Helpers
         /// <summary>
         /// True when the display scales above the standard 96 dpi.
         /// </summary>
-        public static bool IsRunningOnHighDpiDisplay => CurrentDpi.DpiX > StandardDpi || CurrentDpi.DpiY > StandardDpi;
+        public static bool IsRunningOnHighDpiDisplay => CurrentDpi.DpiX > StandardDpi;
     }
 }

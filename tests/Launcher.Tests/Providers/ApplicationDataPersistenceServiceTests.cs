@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Cyteno.Emaroo.Configuration;
 using Cyteno.Emaroo.Helpers;
@@ -16,14 +15,6 @@ namespace Cyteno.Emaroo.Tests.Providers
 	public class ApplicationDataPersistenceServiceTests
 	{
 		private static string CurrentFile => Path.Combine(FileHelper.ApplicationDataDirectoryPath, "Config.data");
-
-		public ApplicationDataPersistenceServiceTests()
-		{
-			// DpiHelper asks the display, which a machine without one (Mono without X) cannot
-			// answer; its cache is filled with the standard resolution instead.
-			typeof(DpiHelper).GetField("s_currentDpi", BindingFlags.Static | BindingFlags.NonPublic)
-				.SetValue(null, new DpiInfo(96, 96));
-		}
 
 		[Fact]
 		public void SettingsAreSavedAndLoadedAgain()
