@@ -1,19 +1,30 @@
 using System;
 using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using System.Linq;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
     public static class CollectionExtensions
     {
-        public static bool RemoveFirst<T>(this IList<T> list, Func<T, bool> predicate) { throw new System.NotImplementedException(); }
-        public static bool Contains<T>(this IEnumerable<T> items, Func<T, bool> predicate) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Removes the first item that matches; false when none does.
+        /// </summary>
+        public static bool RemoveFirst<T>(this IList<T> list, Func<T, bool> predicate)
+        {
+            for (int index = 0; index < list.Count; index++)
+            {
+                if (predicate(list[index]))
+                {
+                    list.RemoveAt(index);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public static bool Contains<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+        {
+            return items.Any(predicate);
+        }
     }
 }

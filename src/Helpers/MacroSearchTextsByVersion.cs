@@ -1,12 +1,20 @@
+using Cyteno.Emaroo.ViewModels;
+
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Texts that show a custom action uses features of a given version, kept as they were written
+    /// in that version.
+    /// </summary>
     public static class MacroSearchTextsByVersion
     {
+        /// <summary>
+        /// Version 4 brought executable macros with a product parameter, e.g. "$(ExeFilePath:word2016)".
+        /// </summary>
         public static class Version4
         {
-            public const string ExeFilePathWithParameters = "SKELETON1";
-            public const string ExeDirPathWithParameters = "SKELETON2";
+            public const string ExeFilePathWithParameters = MacroHelper.MacroStart + nameof(MacroKind.ExeFilePath) + MacroHelper.ParameterStart;
+            public const string ExeDirPathWithParameters = MacroHelper.MacroStart + nameof(MacroKind.ExeDirPath) + MacroHelper.ParameterStart;
         }
     }
 }

@@ -1,22 +1,60 @@
 using System;
-using System.Collections.Generic;
+using System.Globalization;
+using System.Net;
 using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using Cyteno.Emaroo.Properties;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// The version of the running program, taken from its assembly, and the latest released one.
+    /// </summary>
     public static class VersionHelper
     {
-        public static Version GetCurrentVersion() { throw new System.NotImplementedException(); }
-        public static Task<Version> GetLatestReleasedVersionAsync() { throw new System.NotImplementedException(); }
-        public static decimal GetCurrentVersionAsMajorMinorDecimalValue() { throw new System.NotImplementedException(); }
-        public static string GetCurrentVersionAsFullText() { throw new System.NotImplementedException(); }
-        public static string GetCurrentVersionAsMajorMinorRevision() { throw new System.NotImplementedException(); }
+        public static Version GetCurrentVersion()
+        {
+            return typeof(VersionHelper).Assembly.GetName().Version;
+        }
+
+        /// <summary>
+        /// Reads the version text published at LatestReleasedVersionUrl, e.g. "8.1.0". Missing parts
+        /// count as 0, so "8.0.0" equals the running 8.0.0.0.
+        /// </summary>
+        public static async Task<Version> GetLatestReleasedVersionAsync()
+        {
+            string text;
+            using (var webClient = new WebClient())
+            {
+                text = await webClient.DownloadStringTaskAsync(Settings.Default.LatestReleasedVersionUrl);
+            }
+
+            var version = Version.Parse(text.Trim());
+            return new Version(version.Major, version.Minor, Math.Max(version.Build, 0), Math.Max(version.Revision, 0));
+        }
+
+        /// <summary>
+        /// For example 8.0 for version 8.0.0.0; compared with the minimum version of custom actions.
+        /// </summary>
+        public static decimal GetCurrentVersionAsMajorMinorDecimalValue()
+        {
+            var version = GetCurrentVersion();
+            return decimal.Parse(version.Major + "." + version.Minor, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// All four parts, e.g. "8.0.0.0"; the name of the per-version settings directory.
+        /// </summary>
+        public static string GetCurrentVersionAsFullText()
+        {
+            return GetCurrentVersion().ToString();
+        }
+
+        /// <summary>
+        /// The three parts shown to the user, e.g. "8.0.0".
+        /// </summary>
+        public static string GetCurrentVersionAsMajorMinorRevision()
+        {
+            return GetCurrentVersion().ToString(3);
+        }
     }
 }
