@@ -1,18 +1,28 @@
-using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Input;
-using Cyteno.Emaroo.Configuration;
-using Cyteno.Emaroo.MruProviders;
-using Cyteno.Emaroo.Services.Macros;
-using Cyteno.Emaroo.ViewModels;
+using Microsoft.Win32;
 
 namespace Cyteno.Emaroo.Helpers
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Tells whether User Account Control is switched on.
+    /// </summary>
     public static class UacHelper
     {
-        public static bool IsUacEnabled => throw new System.NotImplementedException();
+        private const string PoliciesKeyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
+
+        /// <summary>
+        /// Read from the EnableLUA policy value on every call. A missing value counts as on, since
+        /// that is Windows' default.
+        /// </summary>
+        public static bool IsUacEnabled
+        {
+            get
+            {
+                using (var key = Registry.LocalMachine.OpenSubKey(PoliciesKeyPath))
+                {
+                    var value = key?.GetValue("EnableLUA");
+                    return value == null || (int)value != 0;
+                }
+            }
+        }
     }
 }

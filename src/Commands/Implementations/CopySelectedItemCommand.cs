@@ -1,13 +1,40 @@
+using System;
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using System.Windows;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Puts the full path of the selected item on the clipboard as text.
+    /// </summary>
     [Export]
     public class CopySelectedItemCommand : SelectedMruItemCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IErrorReporter ErrorReporter { get; set; }
+
+        protected override void DoExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null)
+            {
+                return;
+            }
+
+            try
+            {
+                Clipboard.SetText(mruItem.FullItemPath);
+            }
+            catch (Exception exception)
+            {
+                ErrorReporter.ReportProblem("Error copying to the clipboard.", exception);
+            }
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return !string.IsNullOrEmpty(GetSelectedMruItem()?.FullItemPath);
+        }
     }
 }

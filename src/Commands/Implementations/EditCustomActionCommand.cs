@@ -1,13 +1,31 @@
 using System.ComponentModel.Composition;
+using Cyteno.Emaroo.Services;
 using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Opens the edit dialog for a custom action, for the product whose page holds it.
+    /// </summary>
     [Export]
     public class EditCustomActionCommand : Command<CustomActionViewModel>
     {
-        protected override void DoExecute(CustomActionViewModel parameter) { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute(CustomActionViewModel parameter) { throw new System.NotImplementedException(); }
+        [Import]
+        public ICustomActionDialogService CustomActionDialogService { get; set; }
+
+        protected override void DoExecute(CustomActionViewModel customActionViewModel)
+        {
+            if (customActionViewModel == null)
+            {
+                return;
+            }
+
+            CustomActionDialogService.Edit(customActionViewModel, "Edit Custom Action", customActionViewModel.ProductId);
+        }
+
+        protected override bool DoCanExecute(CustomActionViewModel customActionViewModel)
+        {
+            return customActionViewModel != null;
+        }
     }
 }

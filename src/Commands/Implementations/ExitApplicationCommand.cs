@@ -1,13 +1,27 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using System.Windows;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Saves the configuration and shuts the application down.
+    /// </summary>
     [Export]
     public class ExitApplicationCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IConfigurationService ConfigurationService { get; set; }
+
+        protected override void DoExecute()
+        {
+            ConfigurationService.Save();
+            Application.Current.Shutdown();
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return true;
+        }
     }
 }

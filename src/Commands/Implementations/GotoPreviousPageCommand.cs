@@ -1,13 +1,25 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Goes to the previous visible page, from the first one to the last.
+    /// </summary>
     [Export]
     public class GotoPreviousPageCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IPageSelectionService PageSelectionService { get; set; }
+
+        protected override void DoExecute()
+        {
+            PageSelectionService.GotoPreviousPage();
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return true;
+        }
     }
 }

@@ -1,13 +1,35 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Hides the current page and goes on to the next visible one. The hidden state is kept by
+    /// the page and saved with the configuration.
+    /// </summary>
     [Export]
     public class HideCurrentPageCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IPageSelectionService PageSelectionService { get; set; }
+
+        protected override void DoExecute()
+        {
+            var page = PageSelectionService.CurrentPage;
+            if (page == null || page.IsAlwaysVisible)
+            {
+                return;
+            }
+
+            page.IsVisible = false;
+            PageSelectionService.GotoNextPage();
+        }
+
+        protected override bool DoCanExecute()
+        {
+            var page = PageSelectionService?.CurrentPage;
+
+            return page != null && !page.IsAlwaysVisible;
+        }
     }
 }

@@ -1,13 +1,59 @@
+using System;
 using System.ComponentModel.Composition;
+using System.Diagnostics;
+using System.Windows.Input;
+using Cyteno.Emaroo.ExecutableProviders;
+using Cyteno.Emaroo.Services;
 using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Opens the folder of the current page's executable in Explorer with the executable selected,
+    /// then exits the launcher.
+    /// </summary>
     [Export]
     public class OpenExecutableLocationInExplorerCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IPageSelectionService PageSelectionService { get; set; }
+
+        [Import]
+        public IErrorReporter ErrorReporter { get; set; }
+
+        [Import(typeof(ExitApplicationCommand))]
+        public ICommand ExitApplicationCommand { get; set; }
+
+        protected override void DoExecute()
+        {
+            var executableProvider = GetExecutableProvider();
+            if (executableProvider == null)
+            {
+                return;
+            }
+
+            var executablePath = executableProvider.ExecutableFullPath;
+            try
+            {
+                Process.Start("explorer.exe", "/select,\"" + executablePath + "\"");
+            }
+            catch (Exception exception)
+            {
+                ErrorReporter.ReportProblem("Error opening the location of \"" + executablePath + "\".", exception);
+                return;
+            }
+
+            ExitApplicationCommand.Execute(null);
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return GetExecutableProvider()?.ExecutableAvailability == ExecutableAvailability.Available;
+        }
+
+        private IExecutableProvider GetExecutableProvider()
+        {
+            return (PageSelectionService?.CurrentPage as MruListPageViewModel)?.ExecutableProvider;
+        }
     }
 }

@@ -1,13 +1,40 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// The Enter key of the list: opens the selected item, elevated when its marker demands it.
+    /// </summary>
     [Export]
     public class OpenSelectedFileDispatcherCommand : SelectedMruItemCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public OpenSelectedItemCommand OpenSelectedItemCommand { get; set; }
+
+        [Import]
+        public OpenSelectedItemAsAdministratorCommand OpenSelectedItemAsAdministratorCommand { get; set; }
+
+        protected override void DoExecute()
+        {
+            GetTargetCommand()?.Execute();
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return GetTargetCommand()?.CanExecute() ?? false;
+        }
+
+        private OpenSelectedItemCommand GetTargetCommand()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null)
+            {
+                return null;
+            }
+
+            return mruItem.AdminRightsPreference == AdminRightsPreference.Demanded
+                ? OpenSelectedItemAsAdministratorCommand
+                : OpenSelectedItemCommand;
+        }
     }
 }

@@ -1,13 +1,37 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using Cyteno.Emaroo.ExecutableProviders;
+using Cyteno.Emaroo.MruProviders;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Opens the selected file in Notepad, whatever the current page's application is.
+    /// </summary>
     [Export]
-    public class OpenSelectedItemInTextEditorCommand : SelectedMruItemCommand
+    public class OpenSelectedItemInTextEditorCommand : OpenSelectedItemCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IExecutableProviderService ExecutableProviderService { get; set; }
+
+        protected override IExecutableProvider GetExecutableProvider()
+        {
+            return ExecutableProviderService.GetProvider(ProductId.Notepad);
+        }
+
+        /// <summary>
+        /// Only files known to exist, so the editor is not asked to create a missing one.
+        /// </summary>
+        protected override bool DoCanExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null || mruItem.Kind != MruItemKind.File
+                || (mruItem.FileState & FileSystemItemState.Exists) != FileSystemItemState.Exists)
+            {
+                return false;
+            }
+
+            return base.DoCanExecute();
+        }
     }
 }

@@ -1,13 +1,54 @@
+using System;
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using System.Diagnostics;
+using System.Windows.Input;
+using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Opens the folder of the selected item in Explorer with the item selected, then exits the
+    /// launcher.
+    /// </summary>
     [Export]
     public class OpenSelectedItemLocationInExplorerCommand : SelectedMruItemCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IErrorReporter ErrorReporter { get; set; }
+
+        [Import(typeof(ExitApplicationCommand))]
+        public ICommand ExitApplicationCommand { get; set; }
+
+        protected override void DoExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null)
+            {
+                return;
+            }
+
+            try
+            {
+                Process.Start("explorer.exe", "/select,\"" + mruItem.FullItemPath + "\"");
+            }
+            catch (Exception exception)
+            {
+                ErrorReporter.ReportProblem("Error opening the location of \"" + mruItem.FullItemPath + "\".", exception);
+                return;
+            }
+
+            ExitApplicationCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// Only items known to exist; that leaves out URIs, whose state does not apply.
+        /// </summary>
+        protected override bool DoCanExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+
+            return mruItem != null
+                   && (mruItem.ItemState & FileSystemItemState.Exists) == FileSystemItemState.Exists;
+        }
     }
 }

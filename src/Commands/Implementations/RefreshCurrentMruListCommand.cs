@@ -1,13 +1,31 @@
 using System.ComponentModel.Composition;
+using Cyteno.Emaroo.Services;
 using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Reads the list of the current page anew from its provider.
+    /// </summary>
     [Export]
     public class RefreshCurrentMruListCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        public IPageSelectionService PageSelectionService { get; set; }
+
+        protected override void DoExecute()
+        {
+            GetMruListPageViewModel()?.RebuildMruList();
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return GetMruListPageViewModel() != null;
+        }
+
+        private MruListPageViewModel GetMruListPageViewModel()
+        {
+            return PageSelectionService?.CurrentPage as MruListPageViewModel;
+        }
     }
 }

@@ -1,13 +1,67 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using System.Diagnostics;
+using System.IO;
+using Cyteno.Emaroo.Helpers;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Takes back the mark that has the selected item opened as administrator.
+    /// </summary>
     [Export]
     public class RemoveAlwaysOpenAsAdminMarkerCommand : SelectedMruItemCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Marker paths whose check threw, so the frequent CanExecute calls do not retry them.
+        /// </summary>
+        private readonly HashSet<string> _markerFilesThatCouldNotBeAccessed = new HashSet<string>();
+
+        protected override void DoExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null)
+            {
+                return;
+            }
+
+            if (MarkerFileHelper.RemoveAdminRightsMarker(mruItem.FullItemPath, mruItem.Kind))
+            {
+                mruItem.AdminRightsPreference = AdminRightsPreference.Suppressed;
+            }
+        }
+
+        protected override bool DoCanExecute()
+        {
+            var mruItem = GetSelectedMruItem();
+            if (mruItem == null || mruItem.AdminRightsPreference != AdminRightsPreference.Demanded)
+            {
+                return false;
+            }
+
+            return CanMarkerFileBeRemoved(mruItem);
+        }
+
+        [DebuggerStepThrough]
+        private bool CanMarkerFileBeRemoved(MruItemViewModel mruItem)
+        {
+            string markerFilePath = MarkerFileHelper.GetAdminRightsMarkerFilePath(mruItem.FullItemPath, mruItem.Kind);
+            if (_markerFilesThatCouldNotBeAccessed.Contains(markerFilePath))
+            {
+                return false;
+            }
+
+            try
+            {
+                var markerFileInfo = new FileInfo(markerFilePath);
+                return markerFileInfo.Exists && !markerFileInfo.IsReadOnly;
+            }
+            catch (Exception)
+            {
+                _markerFilesThatCouldNotBeAccessed.Add(markerFilePath);
+                return false;
+            }
+        }
     }
 }

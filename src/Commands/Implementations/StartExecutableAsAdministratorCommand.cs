@@ -1,13 +1,13 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Starts the current page's executable elevated.
+    /// </summary>
     [Export]
-    public class StartExecutableAsAdministratorCommand : Command
+    public class StartExecutableAsAdministratorCommand : StartExecutableCommand
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        protected override bool RunAsAdministrator => true;
     }
 }

@@ -1,13 +1,32 @@
 using System.ComponentModel.Composition;
-using Cyteno.Emaroo.ViewModels;
+using Cyteno.Emaroo.Properties;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
-    // SKELETON: to be written for real
+    /// <summary>
+    /// Opens the program's website in the default browser.
+    /// </summary>
     [Export]
     public class VisitWebsiteCommand : Command
     {
-        protected override void DoExecute() { throw new System.NotImplementedException(); }
-        protected override bool DoCanExecute() { throw new System.NotImplementedException(); }
+        [Import]
+        private Services.IErrorReporter ErrorReporter { get; set; }
+
+        protected override void DoExecute()
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(Settings.Default.WebsiteUrl);
+            }
+            catch (System.Exception exception)
+            {
+                this.ErrorReporter.ReportProblem("Error opening the default web browser.", exception);
+            }
+        }
+
+        protected override bool DoCanExecute()
+        {
+            return true;
+        }
     }
 }
