@@ -10,6 +10,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using Cyteno.Emaroo.Commands;
 using Cyteno.Emaroo.Commands.Implementations;
+using Cyteno.Emaroo.Helpers;
 using Cyteno.Emaroo.Services;
 using Cyteno.Emaroo.ViewModels;
 
@@ -291,7 +292,7 @@ namespace Cyteno.Emaroo
             }
 
             listBox.ContextMenu.Items.Clear();
-            foreach (var menuItem in CreateMenuItems(GetMruItemContextMenuItems(page)))
+            foreach (var menuItem in ContextMenuHelper.CreateMenuItems(GetMruItemContextMenuItems(page)))
             {
                 listBox.ContextMenu.Items.Add(menuItem);
             }
@@ -351,83 +352,6 @@ namespace Cyteno.Emaroo
             });
 
             return menuItems;
-        }
-
-        /// <summary>
-        /// Turns menu data into menu items, with a separator wherever the batch changes.
-        /// </summary>
-        private static List<Control> CreateMenuItems(IEnumerable<ContextMenuItemInfo> menuItemInfos)
-        {
-            var menuItems = new List<Control>();
-            int? batch = null;
-
-            foreach (var menuItemInfo in menuItemInfos)
-            {
-                if (menuItemInfo.IsSeparator)
-                {
-                    menuItems.Add(new Separator());
-                    batch = null;
-                    continue;
-                }
-
-                if (batch != null && batch != menuItemInfo.Batch)
-                {
-                    menuItems.Add(new Separator());
-                }
-
-                batch = menuItemInfo.Batch;
-                menuItems.Add(CreateMenuItem(menuItemInfo));
-            }
-
-            return menuItems;
-        }
-
-        private static MenuItem CreateMenuItem(ContextMenuItemInfo menuItemInfo)
-        {
-            var menuItem = new MenuItem
-            {
-                // A single underscore would be taken for an access key marker.
-                Header = menuItemInfo.DisplayText?.Replace("_", "__"),
-                Command = menuItemInfo.Command,
-                CommandParameter = menuItemInfo.CommandParameter,
-                InputGestureText = menuItemInfo.InputGestureText,
-                IsChecked = menuItemInfo.IsChecked,
-                Icon = menuItemInfo.Icon is ImageSource image ? new Image { Source = image, Width = 16, Height = 16 } : menuItemInfo.Icon
-            };
-
-            if (menuItemInfo.IsDefault)
-            {
-                menuItem.FontWeight = FontWeights.Bold;
-            }
-
-            if (!string.IsNullOrEmpty(menuItemInfo.TooltipTitle) || !string.IsNullOrEmpty(menuItemInfo.TooltipDescription))
-            {
-                var toolTip = new StackPanel();
-                if (!string.IsNullOrEmpty(menuItemInfo.TooltipTitle))
-                {
-                    toolTip.Children.Add(new TextBlock { Text = menuItemInfo.TooltipTitle, FontWeight = FontWeights.Bold });
-                }
-                if (!string.IsNullOrEmpty(menuItemInfo.TooltipDescription))
-                {
-                    toolTip.Children.Add(new TextBlock { Text = menuItemInfo.TooltipDescription });
-                }
-                menuItem.ToolTip = toolTip;
-            }
-
-            if (menuItemInfo.HasSubItems)
-            {
-                foreach (var subMenuItem in CreateMenuItems(menuItemInfo.SubItems))
-                {
-                    menuItem.Items.Add(subMenuItem);
-                }
-            }
-
-            if (menuItemInfo.SubmenuOpenedHandler != null)
-            {
-                menuItem.SubmenuOpened += menuItemInfo.SubmenuOpenedHandler;
-            }
-
-            return menuItem;
         }
 
         #endregion

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Cyteno.Emaroo.Commands;
+using Cyteno.Emaroo.Helpers;
 using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Dialogs
@@ -49,77 +50,18 @@ namespace Cyteno.Emaroo.Dialogs
                 Placement = PlacementMode.Bottom
             };
 
-            foreach (var item in CreateMenuItems(menuItemInfos, targetTextBox))
+            foreach (var item in ContextMenuHelper.CreateMenuItems(menuItemInfos, info =>
+            {
+                if (info.CommandParameter is string macroText)
+                {
+                    InsertText(targetTextBox, macroText);
+                }
+            }))
             {
                 contextMenu.Items.Add(item);
             }
 
             contextMenu.IsOpen = true;
-        }
-
-        /// <summary>
-        /// A change of batch between neighbouring entries is shown as a separator.
-        /// </summary>
-        private static List<Control> CreateMenuItems(IEnumerable<ContextMenuItemInfo> menuItemInfos, TextBox targetTextBox)
-        {
-            var menuItems = new List<Control>();
-            int? previousBatch = null;
-
-            foreach (var info in menuItemInfos)
-            {
-                if (previousBatch.HasValue && previousBatch.Value != info.Batch)
-                {
-                    menuItems.Add(new Separator());
-                }
-
-                previousBatch = info.Batch;
-
-                if (info.IsSeparator)
-                {
-                    menuItems.Add(new Separator());
-                    continue;
-                }
-
-                var menuItem = new MenuItem { Header = info.DisplayText };
-
-                if (!string.IsNullOrEmpty(info.TooltipTitle) || !string.IsNullOrEmpty(info.TooltipDescription))
-                {
-                    menuItem.ToolTip = CreateToolTip(info);
-                }
-
-                if (info.HasSubItems)
-                {
-                    foreach (var subItem in CreateMenuItems(info.SubItems, targetTextBox))
-                    {
-                        menuItem.Items.Add(subItem);
-                    }
-                }
-                else if (info.CommandParameter is string macroText)
-                {
-                    menuItem.Click += (sender, e) => InsertText(targetTextBox, macroText);
-                }
-
-                menuItems.Add(menuItem);
-            }
-
-            return menuItems;
-        }
-
-        private static object CreateToolTip(ContextMenuItemInfo info)
-        {
-            var panel = new StackPanel();
-
-            if (!string.IsNullOrEmpty(info.TooltipTitle))
-            {
-                panel.Children.Add(new TextBlock { Text = info.TooltipTitle, FontWeight = FontWeights.Bold });
-            }
-
-            if (!string.IsNullOrEmpty(info.TooltipDescription))
-            {
-                panel.Children.Add(new TextBlock { Text = info.TooltipDescription });
-            }
-
-            return panel;
         }
 
         /// <summary>

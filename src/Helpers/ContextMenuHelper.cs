@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
+using Cyteno.Emaroo.Commands;
 
 namespace Cyteno.Emaroo.Helpers
 {
@@ -50,6 +53,88 @@ namespace Cyteno.Emaroo.Helpers
             {
                 return new string[0];
             }
+        }
+
+        /// <summary>
+        /// Turns menu data into menu items, with a separator wherever the batch changes. An entry
+        /// without a command calls handleClick, when given, on a click.
+        /// </summary>
+        public static List<Control> CreateMenuItems(IEnumerable<ContextMenuItemInfo> menuItemInfos, Action<ContextMenuItemInfo> handleClick = null)
+        {
+            var menuItems = new List<Control>();
+            int? batch = null;
+
+            foreach (var menuItemInfo in menuItemInfos)
+            {
+                if (menuItemInfo.IsSeparator)
+                {
+                    menuItems.Add(new Separator());
+                    batch = null;
+                    continue;
+                }
+
+                if (batch != null && batch != menuItemInfo.Batch)
+                {
+                    menuItems.Add(new Separator());
+                }
+
+                batch = menuItemInfo.Batch;
+                menuItems.Add(CreateMenuItem(menuItemInfo, handleClick));
+            }
+
+            return menuItems;
+        }
+
+        private static MenuItem CreateMenuItem(ContextMenuItemInfo menuItemInfo, Action<ContextMenuItemInfo> handleClick)
+        {
+            var menuItem = new MenuItem
+            {
+                // A single underscore would be taken for an access key marker.
+                Header = menuItemInfo.DisplayText?.Replace("_", "__"),
+                Command = menuItemInfo.Command,
+                CommandParameter = menuItemInfo.CommandParameter,
+                InputGestureText = menuItemInfo.InputGestureText,
+                IsChecked = menuItemInfo.IsChecked,
+                Icon = menuItemInfo.Icon is ImageSource image ? new Image { Source = image, Width = 16, Height = 16 } : menuItemInfo.Icon
+            };
+
+            if (menuItemInfo.IsDefault)
+            {
+                menuItem.FontWeight = FontWeights.Bold;
+            }
+
+            if (!string.IsNullOrEmpty(menuItemInfo.TooltipTitle) || !string.IsNullOrEmpty(menuItemInfo.TooltipDescription))
+            {
+                var toolTip = new StackPanel();
+                if (!string.IsNullOrEmpty(menuItemInfo.TooltipTitle))
+                {
+                    toolTip.Children.Add(new TextBlock { Text = menuItemInfo.TooltipTitle, FontWeight = FontWeights.Bold });
+                }
+                if (!string.IsNullOrEmpty(menuItemInfo.TooltipDescription))
+                {
+                    toolTip.Children.Add(new TextBlock { Text = menuItemInfo.TooltipDescription });
+                }
+                menuItem.ToolTip = toolTip;
+            }
+
+            if (menuItemInfo.HasSubItems)
+            {
+                foreach (var subMenuItem in CreateMenuItems(menuItemInfo.SubItems, handleClick))
+                {
+                    menuItem.Items.Add(subMenuItem);
+                }
+            }
+            else if (menuItemInfo.Command == null && handleClick != null)
+            {
+                menuItem.Click += (sender, e) => handleClick(menuItemInfo);
+            }
+
+            if (menuItemInfo.SubmenuOpenedHandler != null)
+            {
+                menuItem.SubmenuOpened += menuItemInfo.SubmenuOpenedHandler;
+            }
+
+            return menuItem;
         }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using System.ComponentModel.Composition;
-using System.Windows;
-using Cyteno.Emaroo.Services;
 
 namespace Cyteno.Emaroo.Commands.Implementations
 {
@@ -9,32 +6,11 @@ namespace Cyteno.Emaroo.Commands.Implementations
     /// Puts the parent path of the selected item on the clipboard as text.
     /// </summary>
     [Export]
-    public class CopyParentOfSelectedItemCommand : SelectedMruItemCommand
+    public class CopyParentOfSelectedItemCommand : CopySelectedItemCommand
     {
-        [Import]
-        public IErrorReporter ErrorReporter { get; set; }
-
-        protected override void DoExecute()
+        protected override string GetText(MruItemViewModel mruItem)
         {
-            var mruItem = GetSelectedMruItem();
-            if (mruItem == null)
-            {
-                return;
-            }
-
-            try
-            {
-                Clipboard.SetText(mruItem.ParentPath);
-            }
-            catch (Exception exception)
-            {
-                ErrorReporter.ReportProblem("Error copying to the clipboard.", exception);
-            }
-        }
-
-        protected override bool DoCanExecute()
-        {
-            return !string.IsNullOrEmpty(GetSelectedMruItem()?.ParentPath);
+            return mruItem.ParentPath;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
 
             try
             {
-                Clipboard.SetText(mruItem.FullItemPath);
+                Clipboard.SetText(GetText(mruItem));
             }
             catch (Exception exception)
             {
@@ -34,7 +34,13 @@ namespace Cyteno.Emaroo.Commands.Implementations
 
         protected override bool DoCanExecute()
         {
-            return !string.IsNullOrEmpty(GetSelectedMruItem()?.FullItemPath);
+            var mruItem = GetSelectedMruItem();
+            return mruItem != null && !string.IsNullOrEmpty(GetText(mruItem));
+        }
+
+        protected virtual string GetText(MruItemViewModel mruItem)
+        {
+            return mruItem.FullItemPath;
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Windows.Input;
@@ -33,17 +32,10 @@ namespace Cyteno.Emaroo.Commands.Implementations
             }
 
             var executablePath = executableProvider.ExecutableFullPath;
-            try
+            if (ProcessStarter.TryStart(new ProcessStartInfo("explorer.exe", "/select,\"" + executablePath + "\""), ErrorReporter, "Error opening the location of \"" + executablePath + "\"."))
             {
-                Process.Start("explorer.exe", "/select,\"" + executablePath + "\"");
+                ExitApplicationCommand.Execute(null);
             }
-            catch (Exception exception)
-            {
-                ErrorReporter.ReportProblem("Error opening the location of \"" + executablePath + "\".", exception);
-                return;
-            }
-
-            ExitApplicationCommand.Execute(null);
         }
 
         protected override bool DoCanExecute()

@@ -1,5 +1,3 @@
-using System;
-using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Windows.Input;
@@ -15,11 +13,6 @@ namespace Cyteno.Emaroo.Commands.Implementations
     [Export]
     public class OpenSelectedItemCommand : SelectedMruItemCommand
     {
-        /// <summary>
-        /// The Win32 error of a start the user declined at the elevation prompt.
-        /// </summary>
-        private const int ErrorCancelled = 1223;
-
         [Import]
         public IErrorReporter ErrorReporter { get; set; }
 
@@ -58,21 +51,10 @@ namespace Cyteno.Emaroo.Commands.Implementations
                 errorMessage += " as administrator";
             }
 
-            try
+            if (ProcessStarter.TryStart(processStartInfo, ErrorReporter, errorMessage + "."))
             {
-                Process.Start(processStartInfo);
+                ExitApplicationCommand.Execute(null);
             }
-            catch (Win32Exception exception) when (exception.NativeErrorCode == ErrorCancelled)
-            {
-                return;
-            }
-            catch (Exception exception)
-            {
-                ErrorReporter.ReportProblem(errorMessage + ".", exception);
-                return;
-            }
-
-            ExitApplicationCommand.Execute(null);
         }
 
         protected override bool DoCanExecute()

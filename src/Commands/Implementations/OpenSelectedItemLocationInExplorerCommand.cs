@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Windows.Input;
@@ -27,17 +26,10 @@ namespace Cyteno.Emaroo.Commands.Implementations
                 return;
             }
 
-            try
+            if (ProcessStarter.TryStart(new ProcessStartInfo("explorer.exe", "/select,\"" + mruItem.FullItemPath + "\""), ErrorReporter, "Error opening the location of \"" + mruItem.FullItemPath + "\"."))
             {
-                Process.Start("explorer.exe", "/select,\"" + mruItem.FullItemPath + "\"");
+                ExitApplicationCommand.Execute(null);
             }
-            catch (Exception exception)
-            {
-                ErrorReporter.ReportProblem("Error opening the location of \"" + mruItem.FullItemPath + "\".", exception);
-                return;
-            }
-
-            ExitApplicationCommand.Execute(null);
         }
 
         /// <summary>

@@ -1,5 +1,3 @@
-using System;
-using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.IO;
@@ -16,11 +14,6 @@ namespace Cyteno.Emaroo.Commands.Implementations
     [Export]
     public class StartExecutableCommand : Command
     {
-        /// <summary>
-        /// The Win32 error of a start the user declined at the elevation prompt.
-        /// </summary>
-        private const int ErrorCancelled = 1223;
-
         [Import]
         public IPageSelectionService PageSelectionService { get; set; }
 
@@ -55,21 +48,10 @@ namespace Cyteno.Emaroo.Commands.Implementations
                 errorMessage += " as administrator";
             }
 
-            try
+            if (ProcessStarter.TryStart(processStartInfo, ErrorReporter, errorMessage + "."))
             {
-                Process.Start(processStartInfo);
+                ExitApplicationCommand.Execute(null);
             }
-            catch (Win32Exception exception) when (exception.NativeErrorCode == ErrorCancelled)
-            {
-                return;
-            }
-            catch (Exception exception)
-            {
-                ErrorReporter.ReportProblem(errorMessage + ".", exception);
-                return;
-            }
-
-            ExitApplicationCommand.Execute(null);
         }
 
         protected override bool DoCanExecute()
