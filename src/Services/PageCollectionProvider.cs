@@ -7,6 +7,7 @@ using Cyteno.Emaroo.ExecutableProviders;
 using Cyteno.Emaroo.ExecutableProviders.VisualStudio;
 using Cyteno.Emaroo.MruProviders;
 using Cyteno.Emaroo.MruProviders.Visual_Studio;
+using Cyteno.Emaroo.Services.Macros;
 using Cyteno.Emaroo.ViewModels;
 
 namespace Cyteno.Emaroo.Services
@@ -31,6 +32,12 @@ namespace Cyteno.Emaroo.Services
 
 		[Import]
 		public IExecutableProviderService ExecutableProviderService { get; set; }
+
+		[ImportMany(typeof(IExecutableProvider))]
+		public IEnumerable<IExecutableProvider> ExecutableProviders { get; set; }
+
+		[Import]
+		public IMacroReplacementService MacroReplacementService { get; set; }
 
 		[Import]
 		public ICompleteSetupCommandService CompleteSetupCommandService { get; set; }
@@ -79,6 +86,9 @@ namespace Cyteno.Emaroo.Services
 			FileIconProvider.SetBitmapCache(applicationData.BitmapCache);
 			GlobalOptionsService.ShowHiddenItems = applicationData.ShowHiddenItems;
 			GlobalOptionsService.ShowMissingItems = applicationData.ShowMissingItems;
+
+			// Custom actions may name the executable of any installed application, with or without a page.
+			ExecutableMacros.Define(MacroReplacementService, ExecutableProviders);
 
 			var mruListPages = new List<MruListPageViewModel>();
 			foreach (var mruProvider in MruProviders)
