@@ -156,6 +156,8 @@ namespace Cyteno.Emaroo.Services
 
 			var page = new MruListPageViewModel(executableProvider);
 			Container.SatisfyImportsOnce(page);
+			// The tab shows the application's own icon.
+			page.HeaderIcon = FileIconProvider.GetImage(executableProvider.ExecutableFullPath, MruItemKind.File);
 
 			if (jumpListMruProvider != null)
 			{
