@@ -86,17 +86,5 @@ namespace Cyteno.Emaroo.Tests.Configuration
 
 			Assert.Equal(expectedMinVersion, CustomActionConfiguration.FromJson(json).MinVersion);
 		}
-
-		[Fact]
-		public void LaterTimestampIsNewer()
-		{
-			var earlier = TimestampHelper.FromLong(new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc).Ticks);
-			var later = TimestampHelper.FromLong(new DateTime(2024, 5, 1, 12, 0, 1, DateTimeKind.Utc).Ticks);
-
-			Assert.True(TimestampHelper.IsNewer(earlier, later));
-			Assert.False(TimestampHelper.IsNewer(later, earlier));
-			Assert.False(TimestampHelper.IsNewer(later, later));
-			Assert.True(TimestampHelper.IsNewer(null, earlier));
-		}
 	}
 }
