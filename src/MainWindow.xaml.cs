@@ -231,8 +231,8 @@ namespace Cyteno.Emaroo
 
         /// <summary>
         /// Enter opens the selected item, Ctrl+1 to Ctrl+9 and Ctrl+0 run the first ten custom
-        /// actions (plain digits go to the filter text), F1 shows the help, F5 refreshes the list,
-        /// Escape exits. Ctrl+Tab and Ctrl+Shift+Tab are handled in HandlePreviewKeyDown.
+        /// actions, F1 shows the help, F5 refreshes the list, Escape exits. The plain digits (outside
+        /// a text box), Ctrl+Tab and Ctrl+Shift+Tab are handled in HandlePreviewKeyDown.
         /// </summary>
         private void AddKeyBindings()
         {
@@ -252,6 +252,24 @@ namespace Cyteno.Emaroo
             return index < 9 ? Key.D1 + index : Key.D0;
         }
 
+        /// <summary>
+        /// 0 for the key 1, ..., 9 for the key 0, on the main keys and the number pad; -1 for other keys.
+        /// </summary>
+        private static int GetCustomActionIndex(Key key)
+        {
+            if (key >= Key.D0 && key <= Key.D9)
+            {
+                return (key - Key.D0 + 9) % 10;
+            }
+
+            if (key >= Key.NumPad0 && key <= Key.NumPad9)
+            {
+                return (key - Key.NumPad0 + 9) % 10;
+            }
+
+            return -1;
+        }
+
         private static string GetCustomActionInputGestureText(int index)
         {
             return index < 10 ? "Ctrl+" + ((index + 1) % 10) : null;
@@ -263,6 +281,19 @@ namespace Cyteno.Emaroo
         /// </summary>
         private void HandlePreviewKeyDown(object sender, KeyEventArgs e)
         {
+            // A digit typed outside a text box runs the custom action of its number, 1 the first.
+            var customActionIndex = GetCustomActionIndex(e.Key);
+            if (customActionIndex >= 0 && Keyboard.Modifiers == ModifierKeys.None && !(Keyboard.FocusedElement is TextBox))
+            {
+                if (RunCustomActionByIndexCommand.CanExecute(customActionIndex))
+                {
+                    RunCustomActionByIndexCommand.Execute(customActionIndex);
+                }
+
+                e.Handled = true;
+                return;
+            }
+
             if (e.Key != Key.Tab || (Keyboard.Modifiers & ModifierKeys.Control) == 0)
             {
                 return;
