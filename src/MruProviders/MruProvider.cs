@@ -227,7 +227,6 @@ namespace Cyteno.Emaroo.MruProviders {
 
           var stateInfo = FileSystemItemStateService.GetDirectoryStateInfo(mruItem.ParentPath);
           mruItem.DirectoryState = stateInfo.FileSystemItemState;
-          mruItem.AdminRightsPreference = stateInfo.AdminRightsPreference;
         });
     }
 

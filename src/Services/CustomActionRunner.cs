@@ -162,6 +162,10 @@ namespace Cyteno.Emaroo.Services
 			}
 			else
 			{
+				if ((customAction.SupportedItemKind == CustomActionSupportedItemKind.File && mruItem.Kind == MruItemKind.Directory) ||
+					(customAction.SupportedItemKind == CustomActionSupportedItemKind.Directory && mruItem.Kind == MruItemKind.File))
+					return false;
+
 				if (customAction.RequiresFileMacros())
 				{
 					if (mruItem.Kind == MruItemKind.Directory)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Cyteno.Emaroo.Commands;
 using Cyteno.Emaroo.Helpers;
 using Cyteno.Emaroo.Services;
 using Xunit;
@@ -12,7 +13,7 @@ namespace Cyteno.Emaroo.Tests.Providers
 	public class MruItemFilteringTests
 	{
 		[Fact]
-		public void ItemsUnderExcludedDirectoriesAndItemsMarkedHiddenDropOut()
+		public void ItemsUnderExcludedDirectoriesDropOutAndItemsMarkedHiddenShowAsHidden()
 		{
 			using (var scratch = new ScratchDirectory())
 			{
@@ -44,19 +45,40 @@ namespace Cyteno.Emaroo.Tests.Providers
 					// The page hides an item once its provider has found it marked; the state is worked
 					// out in the background on first read, as the list does.
 					Assert.Equal(new List<FileSystemItemState> { FileSystemItemState.Exists, FileSystemItemState.ExistsButIsHidden, FileSystemItemState.Exists },
-						items.Select(WaitForFileState));
+						items.Select(item => WaitForState(() => item.FileState)));
 				}
 			}
 		}
 
-		private static FileSystemItemState WaitForFileState(MruItemViewModel item)
+		[Fact]
+		public void AFileMarkedToOpenAsAdministratorKeepsItsMarkAfterItsFolderStateIsRead()
+		{
+			using (var scratch = new ScratchDirectory())
+			{
+				string document = scratch.CreateFile("document.afdesign");
+				MarkerFileHelper.AddAdminRightsMarker(document, MruProviders.MruItemKind.File);
+
+				using (new ApplicationDataFile(@"Affinity\Designer\1.0\Settings\RecentFiles.xml", $"<Settings><Paths><string>{document}</string></Paths></Settings>"))
+				{
+					var item = Assert.Single(ProviderTestSupport.ComposeProviders().GetProvider("affinityDesigner").GetMruItems());
+
+					Assert.Equal(FileSystemItemState.Exists, WaitForState(() => item.FileState));
+					Assert.Equal(FileSystemItemState.Exists, WaitForState(() => item.DirectoryState));
+					// Time for anything the folder's state task would write after the state itself.
+					Thread.Sleep(200);
+					Assert.Equal(AdminRightsPreference.Demanded, item.AdminRightsPreference);
+				}
+			}
+		}
+
+		private static FileSystemItemState WaitForState(Func<FileSystemItemState> readState)
 		{
 			var deadline = DateTime.UtcNow.AddSeconds(10);
-			while (item.FileState == FileSystemItemState.Unknown && DateTime.UtcNow < deadline)
+			while (readState() == FileSystemItemState.Unknown && DateTime.UtcNow < deadline)
 			{
 				Thread.Sleep(10);
 			}
-			return item.FileState;
+			return readState();
 		}
 	}
 }

@@ -63,6 +63,23 @@ namespace Cyteno.Emaroo.Tests.Services
         }
 
         [Fact]
+        public void CanRunOffersAnActionOnlyForTheItemKindItSupports()
+        {
+            var provider = new ExecutableProviderDouble(_executablePath);
+            var fileItem = new MruItemViewModel(false) { Kind = MruItemKind.File, FullItemPath = _itemPath };
+            var directoryItem = new MruItemViewModel(false) { Kind = MruItemKind.Directory, FullItemPath = _directory };
+            var directoryAction = CreateAction(_executablePath, "--help");
+            directoryAction.SupportedItemKind = CustomActionSupportedItemKind.Directory;
+            var fileAction = CreateAction(_executablePath, "--help");
+            fileAction.SupportedItemKind = CustomActionSupportedItemKind.File;
+
+            Assert.False(_runner.CanRun(directoryAction, provider, fileItem));
+            Assert.True(_runner.CanRun(directoryAction, provider, directoryItem));
+            Assert.True(_runner.CanRun(fileAction, provider, fileItem));
+            Assert.False(_runner.CanRun(fileAction, provider, directoryItem));
+        }
+
+        [Fact]
         public void CanRunWithoutSelectedItemRefusesOnlyActionsThatNeedOne()
         {
             var provider = new ExecutableProviderDouble(_executablePath);
