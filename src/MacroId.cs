@@ -108,8 +108,7 @@ namespace Cyteno.Emaroo {
                 case "inDesign"                             : return 80;
                 // Within a family, lower numbers come first, so newer releases are listed before
                 // older ones.
-                // VisualStudio2026 came after the block was numbered; 99 keeps it ahead of
-                // VisualStudio2022 without moving the numbers of the others.
+                // 99 sorts VisualStudio2026 ahead of VisualStudio2022.
                 case VisualStudio2026                       : return 99;
                 case VisualStudio2022                       : return 100;
                 case VisualStudio2019                       : return 101;

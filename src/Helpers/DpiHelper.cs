@@ -7,7 +7,7 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class DpiHelper
     {
-        private const int StandardDpi = 96;
+        private const int _StandardDpi = 96;
 
         private static DpiInfo s_currentDpi;
 
@@ -17,7 +17,7 @@ namespace Cyteno.Emaroo.Helpers
             {
                 if (s_currentDpi == null)
                 {
-                    var dpi = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", null) as int? ?? StandardDpi;
+                    var dpi = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", null) as int? ?? _StandardDpi;
                     s_currentDpi = new DpiInfo(dpi, dpi);
                 }
 
@@ -28,6 +28,6 @@ namespace Cyteno.Emaroo.Helpers
         /// <summary>
         /// True when the display scales above the standard 96 dpi.
         /// </summary>
-        public static bool IsRunningOnHighDpiDisplay => CurrentDpi.DpiX > StandardDpi;
+        public static bool IsRunningOnHighDpiDisplay => CurrentDpi.DpiX > _StandardDpi;
     }
 }

@@ -9,16 +9,16 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class FileHelper
     {
-        private const string VendorName = "Cyteno";
-        private const string ProductName = "Emaroo";
-        private const string MarkerFileDirectoryName = "SetupMarkers";
+        private const string _VendorName = "Cyteno";
+        private const string _ProductName = "Emaroo";
+        private const string _MarkerFileDirectoryName = "SetupMarkers";
 
         /// <summary>
         /// %APPDATA%\Cyteno\Emaroo: holds one folder per program version. Items below it are never
         /// listed, as the setup's marker files live there.
         /// </summary>
         public static string VersionIndependentApplicationDataDirectoryPath
-            => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), VendorName, ProductName);
+            => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), _VendorName, _ProductName);
 
         /// <summary>
         /// The folder of this version, named by its full version text, e.g. ...\Cyteno\Emaroo\8.0.0.0.
@@ -30,7 +30,7 @@ namespace Cyteno.Emaroo.Helpers
         /// Each setup run writes its marker file into a folder of its own below this one.
         /// </summary>
         public static string MarkerFileRootDirectoryPath
-            => Path.Combine(ApplicationDataDirectoryPath, MarkerFileDirectoryName);
+            => Path.Combine(ApplicationDataDirectoryPath, _MarkerFileDirectoryName);
 
         /// <summary>
         /// Deletes the marker root with every marker left in it; a missing root is fine.

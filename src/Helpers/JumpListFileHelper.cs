@@ -10,8 +10,8 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class JumpListFileHelper
     {
-        private const string AutomaticDestinationsExtension = ".automaticDestinations-ms";
-        private const string CustomDestinationsExtension = ".customDestinations-ms";
+        private const string _AutomaticDestinationsExtension = ".automaticDestinations-ms";
+        private const string _CustomDestinationsExtension = ".customDestinations-ms";
 
         private static string RecentDirectoryPath
             => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Windows", "Recent");
@@ -28,7 +28,7 @@ namespace Cyteno.Emaroo.Helpers
         /// </summary>
         public static string FindApplicationIdFromMarkerFile(string markerFilePath, DateTime earliestModificationDate)
         {
-            foreach (FileInfo file in GetJumpListFilesModifiedSince(AutomaticDestinationsDirectoryPath, AutomaticDestinationsExtension, earliestModificationDate))
+            foreach (FileInfo file in GetJumpListFilesModifiedSince(AutomaticDestinationsDirectoryPath, _AutomaticDestinationsExtension, earliestModificationDate))
             {
                 try
                 {
@@ -36,7 +36,7 @@ namespace Cyteno.Emaroo.Helpers
                     if (jumpList.DestListEntries.Any(entry => MentionsMarkerFile(entry.Path, markerFilePath) ||
                                                               MentionsMarkerFile(entry.Lnk?.Arguments, markerFilePath)))
                     {
-                        return GetApplicationId(file, AutomaticDestinationsExtension);
+                        return GetApplicationId(file, _AutomaticDestinationsExtension);
                     }
                 }
                 catch (Exception)
@@ -45,7 +45,7 @@ namespace Cyteno.Emaroo.Helpers
                 }
             }
 
-            foreach (FileInfo file in GetJumpListFilesModifiedSince(CustomDestinationsDirectoryPath, CustomDestinationsExtension, earliestModificationDate))
+            foreach (FileInfo file in GetJumpListFilesModifiedSince(CustomDestinationsDirectoryPath, _CustomDestinationsExtension, earliestModificationDate))
             {
                 try
                 {
@@ -54,7 +54,7 @@ namespace Cyteno.Emaroo.Helpers
                         .Any(lnkFile => MentionsMarkerFile(lnkFile.Name, markerFilePath) ||
                                         MentionsMarkerFile(lnkFile.Arguments, markerFilePath)))
                     {
-                        return GetApplicationId(file, CustomDestinationsExtension);
+                        return GetApplicationId(file, _CustomDestinationsExtension);
                     }
                 }
                 catch (Exception)

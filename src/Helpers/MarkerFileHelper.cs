@@ -11,11 +11,11 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class MarkerFileHelper
     {
-        private const string HideInListMarkerExtension = ".hideinlist";
-        private const string AdminRightsMarkerExtension = ".runasadmin";
+        private const string _HideInListMarkerExtension = ".hideinlist";
+        private const string _AdminRightsMarkerExtension = ".runasadmin";
 
         public static string GetHideInListMarkerFilePath(string path, MruItemKind kind)
-            => GetMarkerFilePath(path, kind, HideInListMarkerExtension);
+            => GetMarkerFilePath(path, kind, _HideInListMarkerExtension);
 
         public static void AddHideInListMarker(string path, MruItemKind kind)
             => AddMarker(GetHideInListMarkerFilePath(path, kind));
@@ -30,7 +30,7 @@ namespace Cyteno.Emaroo.Helpers
             => File.Exists(GetHideInListMarkerFilePath(path, kind));
 
         public static string GetAdminRightsMarkerFilePath(string path, MruItemKind kind)
-            => GetMarkerFilePath(path, kind, AdminRightsMarkerExtension);
+            => GetMarkerFilePath(path, kind, _AdminRightsMarkerExtension);
 
         public static void AddAdminRightsMarker(string path, MruItemKind kind)
             => AddMarker(GetAdminRightsMarkerFilePath(path, kind));

@@ -14,14 +14,14 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class PrivateRegistryHelper
     {
-        private const string PrivateRegistryFileName = "privateregistry.bin";
+        private const string _PrivateRegistryFileName = "privateregistry.bin";
 
         /// <summary>
         /// The list of recently opened solutions and projects.
         /// </summary>
-        private const string ProjectMruListKeyName = @"MRUItems\{a9c4a31f-f9cb-47a9-abc0-49ce82d0b3ac}";
+        private const string _ProjectMruListKeyName = @"MRUItems\{a9c4a31f-f9cb-47a9-abc0-49ce82d0b3ac}";
 
-        private const int KEY_READ = 0x20019;
+        private const int _KeyRead = 0x20019;
 
         [DllImport("advapi32.dll", CharSet = CharSet.Unicode)]
         private static extern int RegLoadAppKey(string lpFile, out IntPtr phkResult, int samDesired, int dwOptions, int reserved);
@@ -35,7 +35,7 @@ namespace Cyteno.Emaroo.Helpers
             string instanceName = version + "_" + instanceId;
             string hiveFilePath = Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                "Microsoft", "VisualStudio", instanceName, PrivateRegistryFileName);
+                "Microsoft", "VisualStudio", instanceName, _PrivateRegistryFileName);
 
             var rawValues = new List<string>();
             if (!File.Exists(hiveFilePath))
@@ -45,14 +45,14 @@ namespace Cyteno.Emaroo.Helpers
 
             // The hive stays loaded only while its handle is open; other processes (Visual Studio
             // itself) may hold it as well.
-            int result = RegLoadAppKey(hiveFilePath, out IntPtr hiveHandle, KEY_READ, 0, 0);
+            int result = RegLoadAppKey(hiveFilePath, out IntPtr hiveHandle, _KeyRead, 0, 0);
             if (result != 0)
             {
                 throw new IOException($"The private registry \"{hiveFilePath}\" could not be loaded (error {result}).");
             }
 
             using (RegistryKey hiveKey = RegistryKey.FromHandle(new SafeRegistryHandle(hiveHandle, true)))
-            using (RegistryKey listKey = hiveKey.OpenSubKey($@"Software\Microsoft\VisualStudio\{instanceName}\{ProjectMruListKeyName}"))
+            using (RegistryKey listKey = hiveKey.OpenSubKey($@"Software\Microsoft\VisualStudio\{instanceName}\{_ProjectMruListKeyName}"))
             {
                 if (listKey == null)
                 {

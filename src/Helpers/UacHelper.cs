@@ -7,7 +7,7 @@ namespace Cyteno.Emaroo.Helpers
     /// </summary>
     public static class UacHelper
     {
-        private const string PoliciesKeyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
+        private const string _PoliciesKeyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
 
         /// <summary>
         /// Read from the EnableLUA policy value on every call. A missing value counts as on, since
@@ -17,7 +17,7 @@ namespace Cyteno.Emaroo.Helpers
         {
             get
             {
-                using (var key = Registry.LocalMachine.OpenSubKey(PoliciesKeyPath))
+                using (var key = Registry.LocalMachine.OpenSubKey(_PoliciesKeyPath))
                 {
                     var value = key?.GetValue("EnableLUA");
                     return value == null || (int)value != 0;

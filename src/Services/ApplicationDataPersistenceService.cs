@@ -146,8 +146,6 @@ namespace Cyteno.Emaroo.Services
                         TryAssign<DpiInfo>(value => applicationData.Dpi = value, () => data.Dpi);
                         TryAssign<BitmapCache>(value => applicationData.BitmapCache = value, () => data.BitmapCache);
                         TryAssign<string>(value => applicationData.CurrentPageId = value, () => data.CurrentPageId);
-                        TryAssign<bool>(value => applicationData.ShowHiddenItems = value, () => data.ShowHiddenItems);
-                        TryAssign<bool>(value => applicationData.ShowMissingItems = value, () => data.ShowMissingItems);
                     }
                 }
 

@@ -15,8 +15,6 @@ namespace Cyteno.Emaroo.Services
 
 		ConfigurationSettings GetConfiguration(Func<object, bool> includeItem = null);
 
-		void SetJson(string json);
-
 		void SetConfiguration(ConfigurationSettings configuration);
 	}
 }

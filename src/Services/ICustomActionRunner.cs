@@ -5,8 +5,6 @@ namespace Cyteno.Emaroo.Services
 {
 	public interface ICustomActionRunner
 	{
-		string ExpandExecutablePath(string executablePath, IExecutableProvider executableProvider, MruItemViewModel mruItem);
-
 		bool Run(CustomActionViewModel customAction, IExecutableProvider executableProvider, MruItemViewModel mruItem);
 
 		bool Debug(CustomActionViewModel customAction, IExecutableProvider executableProvider, MruItemViewModel mruItem);

@@ -8,7 +8,5 @@ namespace Cyteno.Emaroo.Services
         bool IsDirectoryExcluded(string directoryName);
 
         void LoadDirectoryExclusions(string fileName);
-
-        void AddDirectoryExclusion(string exclusion);
     }
 }

@@ -16,7 +16,5 @@ namespace Cyteno.Emaroo.Services
 		void GotoPreviousPage();
 
 		void GotoFirstPage();
-
-		void GotoLastPage();
 	}
 }

@@ -13,11 +13,11 @@ namespace Cyteno.Emaroo.Services
     [Export(typeof(IUserMessageService))]
     public class MessageBoxService : IErrorReporter, IUserConfirmationService, IUserMessageService
     {
-        private const string DefaultCaption = "Emaroo";
+        private const string _DefaultCaption = "Emaroo";
 
         public void ReportProblem(string message)
         {
-            Show(message, DefaultCaption, MessageBoxButton.OK, MessageBoxImage.Error);
+            Show(message, _DefaultCaption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Cyteno.Emaroo.Services
 
         public bool Confirm(string message)
         {
-            return Confirm(message, DefaultCaption);
+            return Confirm(message, _DefaultCaption);
         }
 
         public bool Confirm(string message, string caption)
@@ -45,12 +45,12 @@ namespace Cyteno.Emaroo.Services
 
         public bool NotifyWithCancel(string message)
         {
-            return Show(message, DefaultCaption, MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.OK;
+            return Show(message, _DefaultCaption, MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.OK;
         }
 
         public void ShowMessage(string message)
         {
-            Show(message, DefaultCaption, MessageBoxButton.OK, MessageBoxImage.Information);
+            Show(message, _DefaultCaption, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         private static MessageBoxResult Show(string message, string caption, MessageBoxButton button, MessageBoxImage icon)

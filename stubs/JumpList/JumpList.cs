@@ -12,12 +12,12 @@ namespace JumpList
 	{
 		/// <summary>Reads an .automaticDestinations-ms file.</summary>
 		/// <param name="codepage">Code page of non-Unicode strings in its shell links.</param>
-		public static AutomaticDestination LoadAutoJumplist(string file, int codepage = 1252)
+		public static AutomaticDestination LoadAutoJumplist(string file, int codepage)
 			=> new AutomaticDestination(file, codepage);
 
 		/// <summary>Reads a .customDestinations-ms file.</summary>
 		/// <param name="codepage">Code page of non-Unicode strings in its shell links.</param>
-		public static CustomDestination LoadCustomJumplist(string file, int codepage = 1252)
+		public static CustomDestination LoadCustomJumplist(string file, int codepage)
 			=> new CustomDestination(file, codepage);
 	}
 }

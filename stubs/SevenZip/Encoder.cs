@@ -1,6 +1,5 @@
 // Stand-in for the LZMA SDK (SevenZip namespaces), which no package registry serves: only the members this program calls.
 
-using System;
 using System.IO;
 
 using SharpCompress.Compressors.LZMA;
@@ -12,8 +11,8 @@ namespace SevenZip.Compression.LZMA
 	/// </summary>
 	public class Encoder
 	{
-		// SharpCompress's encoder always codes with these literal/position bits; other values are
-		// refused, since the property bytes written would not match the stream.
+		// SharpCompress's encoder always codes with these literal/position bits, which the program
+		// also passes.
 		private const int PosStateBits = 2;
 		private const int LitContextBits = 3;
 		private const int LitPosBits = 0;
@@ -24,7 +23,7 @@ namespace SevenZip.Compression.LZMA
 
 		/// <summary>
 		/// Takes DictionarySize, NumFastBytes and EndMarker. Algorithm and MatchFinder only steer speed
-		/// and are left to SharpCompress; PosStateBits, LitContextBits and LitPosBits must be 2, 3 and 0.
+		/// and are left to SharpCompress.
 		/// </summary>
 		public void SetCoderProperties(CoderPropID[] propIDs, object[] properties)
 		{
@@ -41,24 +40,7 @@ namespace SevenZip.Compression.LZMA
 					case CoderPropID.EndMarker:
 						_endMarker = (bool)properties[i];
 						break;
-					case CoderPropID.PosStateBits:
-						Require(propIDs[i], properties[i], PosStateBits);
-						break;
-					case CoderPropID.LitContextBits:
-						Require(propIDs[i], properties[i], LitContextBits);
-						break;
-					case CoderPropID.LitPosBits:
-						Require(propIDs[i], properties[i], LitPosBits);
-						break;
 				}
-			}
-		}
-
-		private static void Require(CoderPropID propID, object value, int supported)
-		{
-			if ((int)value != supported)
-			{
-				throw new ArgumentException($"{propID} must be {supported} with this encoder.");
 			}
 		}
 

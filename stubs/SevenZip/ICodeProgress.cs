@@ -3,10 +3,9 @@
 namespace SevenZip
 {
 	/// <summary>
-	/// Receives progress reports from a coder.
+	/// Receives progress reports from a coder; the program passes none.
 	/// </summary>
 	public interface ICodeProgress
 	{
-		void SetProgress(long inSize, long outSize);
 	}
 }

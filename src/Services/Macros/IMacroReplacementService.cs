@@ -5,10 +5,6 @@ namespace Cyteno.Emaroo.Services.Macros
 {
 	public interface IMacroReplacementService
 	{
-		void DefineMacro(MacroKind kind, string groupName, string text);
-
-		void DefineMacro(string name, string groupName, string text);
-
 		void DefineMacro(MacroKind kind, string groupName, int batch, string parameter, string text);
 
 		void DefineMacro(string name, string groupName, int batch, string parameter, string text);
@@ -20,7 +16,5 @@ namespace Cyteno.Emaroo.Services.Macros
 		IEnumerable<MacroDefinition> GetMacroDefinitions();
 
 		MacroDefinition GetMacroDefinition(MacroKind macroKind);
-
-		IEnumerable<string> GetGroupNames();
 	}
 }

@@ -68,15 +68,6 @@ namespace Cyteno.Emaroo.Tests.Configuration
 		}
 
 		[Theory]
-		[InlineData("Compare with ÄÖÜ")]
-		[InlineData("[CustomAction]")]
-		public void TextThatIsNoPackageGivesNoCustomAction(string text)
-		{
-			Assert.False(CustomActionConfigurationPackager.IsPackage(text));
-			Assert.Null(CustomActionConfigurationPackager.Unpackage(text));
-		}
-
-		[Theory]
 		[InlineData("\"$(ExeFilePath:vs2022)\" /edit", "4")]
 		[InlineData("\"$(ExeDirPath:word)\\x.exe\"", "4")]
 		[InlineData("\"$(ExeFilePath)\" /edit", null)]

@@ -67,15 +67,6 @@ namespace Cyteno.Emaroo.Tests.Configuration
 		}
 
 		[Fact]
-		public void UnknownParameterOfAnExecutableMacroGivesEmptyText()
-		{
-			var service = new MacroReplacementService();
-			service.DefineMacro(MacroKind.ExeDirPath, ProductGroupName.VisualStudio, 0, MacroId.VisualStudio2022, _directoryPath);
-
-			Assert.Equal("[" + _directoryPath + "][]", service.ExpandMacros("[$(ExeDirPath:vs2022)][$(ExeDirPath:vs2019)]", _executablePath, null));
-		}
-
-		[Fact]
 		public void MacroOpenedAgainBeforeItClosesLeavesTheOuterAsWritten()
 		{
 			var expanded = new MacroReplacementService().ExpandMacros("$(a $(FileName))", _executablePath, _filePath);

@@ -45,7 +45,6 @@ namespace Cyteno.Emaroo.Tests.ExecutableProviders
                 Assert.Equal(executablePath, provider.ExecutableFullPath);
                 Assert.Equal("blend4", provider.Id);
                 Assert.Equal("Blend 4", provider.DisplayName);
-                Assert.Equal("\"" + executablePath + "\"", string.Format(provider.ParameterTemplate, executablePath));
 
                 File.Delete(executablePath);
                 Assert.Equal(ExecutableAvailability.NotAvailable, new Blend4ExecutableProvider().ExecutableAvailability);

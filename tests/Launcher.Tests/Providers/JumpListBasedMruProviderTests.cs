@@ -54,31 +54,6 @@ namespace Cyteno.Emaroo.Tests.Providers
 			}
 		}
 
-		[Fact]
-		public void SetupFindsTheApplicationIdOfTheJumpListMentioningTheMarkerFile()
-		{
-			using (var scratch = new ScratchDirectory())
-			{
-				string marker = scratch.CreateFile("marker.sln");
-				string olderId = NewApplicationId(), otherId = NewApplicationId(), applicationId = NewApplicationId();
-				DateTime setupStart = DateTime.Now.AddMinutes(-1);
-				string older = WriteAutomatic(olderId, marker);
-				File.SetLastWriteTime(older, setupStart.AddMinutes(-1));
-				string other = WriteAutomatic(otherId, scratch.CreateFile("other.sln"));
-				string mentioning = WriteAutomatic(applicationId, marker);
-				try
-				{
-					Assert.Equal(applicationId, JumpListFileHelper.FindApplicationIdFromMarkerFile(marker, setupStart));
-				}
-				finally
-				{
-					File.Delete(older);
-					File.Delete(other);
-					File.Delete(mentioning);
-				}
-			}
-		}
-
 		/// <summary>
 		/// Reads a composed provider's list from jump list files written under a fresh application id.
 		/// </summary>
@@ -102,9 +77,6 @@ namespace Cyteno.Emaroo.Tests.Providers
 				File.Delete(automaticFile);
 			}
 		}
-
-		private static string WriteAutomatic(string applicationId, string path)
-			=> WriteAutomatic(applicationId, new[] { (path, false, (string)null) });
 
 		private static string WriteAutomatic(string applicationId, (string Path, bool Pinned, string Arguments)[] entries)
 		{

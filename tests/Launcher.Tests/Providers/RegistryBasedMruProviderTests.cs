@@ -1,4 +1,5 @@
 using System.Linq;
+using Cyteno.Emaroo.Tests.ExecutableProviders;
 using Microsoft.Win32;
 using Xunit;
 
@@ -19,23 +20,15 @@ namespace Cyteno.Emaroo.Tests.Providers
 				string third = scratch.CreateFile("third.docx");
 				string projects = scratch.CreateDirectory("projects");
 				string music = scratch.CreateDirectory("music");
-				try
+				// Numbered by recency: "Item 10" after "Item 2", and a value of another name is no item.
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, WordFileMruKey, "Item 10", third))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, WordFileMruKey, "Item 2", "[F00000000][T01D0BAD740AC7E90][O00000000]*" + second))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, WordFileMruKey, "Item 1", "[F00000000][T01D0BAD740AC7E90][O00000000]*" + first))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, WordFileMruKey, "Max Display", "25"))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, ExplorerTypedPathsKey, "url2", "https://example.org/"))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, ExplorerTypedPathsKey, "url3", music))
+				using (new TemporaryRegistryValue(RegistryHive.CurrentUser, RegistryView.Default, ExplorerTypedPathsKey, "url1", projects))
 				{
-					using (RegistryKey key = Registry.CurrentUser.CreateSubKey(WordFileMruKey))
-					{
-						// Numbered by recency: "Item 10" after "Item 2", and a value of another name is no item.
-						key.SetValue("Item 10", third);
-						key.SetValue("Item 2", "[F00000000][T01D0BAD740AC7E90][O00000000]*" + second);
-						key.SetValue("Item 1", "[F00000000][T01D0BAD740AC7E90][O00000000]*" + first);
-						key.SetValue("Max Display", "25");
-					}
-					using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ExplorerTypedPathsKey))
-					{
-						key.SetValue("url2", "https://example.org/");
-						key.SetValue("url3", music);
-						key.SetValue("url1", projects);
-					}
-
 					// Composed after the keys exist: Explorer keeps only keys found when it is created.
 					var providers = ProviderTestSupport.ComposeProviders();
 					var wordItems = providers.GetProvider("word2007").GetMruItems();
@@ -46,11 +39,6 @@ namespace Cyteno.Emaroo.Tests.Providers
 					Assert.All(wordItems, item => Assert.Equal(scratch.Path, item.ParentPath));
 					Assert.Equal(new[] { projects, music }, explorerItems.Select(item => item.FullItemPath));
 					Assert.Equal(new[] { "projects", "music" }, explorerItems.Select(item => item.LocalName));
-				}
-				finally
-				{
-					Registry.CurrentUser.DeleteSubKeyTree(WordFileMruKey, false);
-					Registry.CurrentUser.DeleteSubKeyTree(ExplorerTypedPathsKey, false);
 				}
 			}
 		}
