@@ -91,7 +91,7 @@ namespace Cyteno.Emaroo
         public const string PhotoshopCCx86 = "photoshopccx86";
         public const string PhotoshopCS6x64 = "photoshopcs6x64";
         public const string PhotoshopCS6x86 = "photoshopcs6x86";
-        public const string IllustratorCC2026x64 = "illustratorcc2025x66";
+        public const string IllustratorCC2026x64 = "illustratorcc2026x64";
         public const string IllustratorCC2025x64 = "illustratorcc2025x64";
         public const string IllustratorCC2024x64 = "illustratorcc2024x64";
         public const string IllustratorCC2023x64 = "illustratorcc2023x64";
@@ -144,8 +144,8 @@ namespace Cyteno.Emaroo
         /// <summary>
         /// Registration order decides the index. Visual Studio, Code and Blend come first (0..22),
         /// so PhotoshopCC2026x64 is 23. Word, Excel and PowerPoint come after the other products
-        /// even though they are declared earlier. Typora is at 110; InDesign CC 2025 and 2026 were
-        /// appended after it, at 111 and 112.
+        /// even though they are declared earlier. Typora is at 117; InDesign CC 2025 and 2026 were
+        /// appended after it, at 118 and 119.
         /// </summary>
         static ProductId()
         {
@@ -182,6 +182,7 @@ namespace Cyteno.Emaroo
             s_indexById[PhotoshopCC2026x64] = index++;
             s_indexById[PhotoshopCC2025x64] = index++;
             s_indexById[PhotoshopCC2024x64] = index++;
+            s_indexById[PhotoshopCC2023x64] = index++;
             s_indexById[PhotoshopCC2022x64] = index++;
             s_indexById[PhotoshopCC2022x86] = index++;
             s_indexById[PhotoshopCC2021x64] = index++;
@@ -190,6 +191,8 @@ namespace Cyteno.Emaroo
             s_indexById[PhotoshopCC2020x86] = index++;
             s_indexById[PhotoshopCC2019x64] = index++;
             s_indexById[PhotoshopCC2019x86] = index++;
+            s_indexById[PhotoshopCC2018x64] = index++;
+            s_indexById[PhotoshopCC2018x86] = index++;
             s_indexById[PhotoshopCC2017x64] = index++;
             s_indexById[PhotoshopCC2017x86] = index++;
             s_indexById[PhotoshopCC2015_5x64] = index++;
@@ -212,6 +215,8 @@ namespace Cyteno.Emaroo
             s_indexById[IllustratorCC2020x86] = index++;
             s_indexById[IllustratorCC2019x64] = index++;
             s_indexById[IllustratorCC2019x86] = index++;
+            s_indexById[IllustratorCC2018x64] = index++;
+            s_indexById[IllustratorCC2018x86] = index++;
             s_indexById[IllustratorCC2017x64] = index++;
             s_indexById[IllustratorCC2017x86] = index++;
             s_indexById[IllustratorCC2015_5x64] = index++;
@@ -222,6 +227,8 @@ namespace Cyteno.Emaroo
             s_indexById[IllustratorCCx86] = index++;
             s_indexById[IllustratorCS6x64] = index++;
             s_indexById[IllustratorCS6x86] = index++;
+            s_indexById[InDesignCC2024x64] = index++;
+            s_indexById[InDesignCC2023x64] = index++;
             s_indexById[InDesignCC2022x64] = index++;
             s_indexById[InDesignCC2022x86] = index++;
             s_indexById[InDesignCC2021x64] = index++;
@@ -273,7 +280,7 @@ namespace Cyteno.Emaroo
             s_indexById[Typora] = index++;
             s_indexById[InDesignCC2025x64] = index++;
             s_indexById[InDesignCC2026x64] = index++;
-            // After the 113 registrations above, Count is 113.
+            // After the 120 registrations above, Count is 120.
             Count = index;
         }
 

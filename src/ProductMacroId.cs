@@ -71,7 +71,6 @@ namespace Cyteno.Emaroo
             Add(ProductGroupName.Photoshop, ProductFamilyId.Photoshop, MacroId.PhotoshopCC, ProductId.PhotoshopCCx64, ProductId.PhotoshopCCx86);
             Add(ProductGroupName.Photoshop, ProductFamilyId.Photoshop, MacroId.PhotoshopCS6, ProductId.PhotoshopCS6x64, ProductId.PhotoshopCS6x86);
 
-            // ProductId.IllustratorCC2026x64 reads "illustratorcc2025x66" but is Illustrator 2026.
             Add(ProductGroupName.Illustrator, ProductFamilyId.Illustrator, MacroId.IllustratorCC2026, ProductId.IllustratorCC2026x64);
             Add(ProductGroupName.Illustrator, ProductFamilyId.Illustrator, MacroId.IllustratorCC2025, ProductId.IllustratorCC2025x64);
             Add(ProductGroupName.Illustrator, ProductFamilyId.Illustrator, MacroId.IllustratorCC2024, ProductId.IllustratorCC2024x64);

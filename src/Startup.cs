@@ -37,8 +37,7 @@ namespace Cyteno.Emaroo
         }
         private static string GetApplicationFileName()
         {
-            var path = new Uri(Assembly.GetEntryAssembly().CodeBase);
-            return path.LocalPath;
+            return Assembly.GetEntryAssembly().Location;
         }
 
         /// <summary>

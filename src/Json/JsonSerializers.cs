@@ -21,8 +21,7 @@ namespace Cyteno.Emaroo.Json
 	public static class JsonSerializers
 	{
 		/// <summary>
-		/// Cache is not synchronized, so concurrent first calls for one type may build two
-		/// serializers.
+		/// Cache of one serializer per type, locked while it is read or filled.
 		/// </summary>
 		static readonly Dictionary<Type, DataContractJsonSerializer> s_dataContractJsonSerializersByType
 			= new Dictionary<Type, DataContractJsonSerializer>();
@@ -30,10 +29,13 @@ namespace Cyteno.Emaroo.Json
 		public static DataContractJsonSerializer GetSerializer(Type dataType)
 		{
 			DataContractJsonSerializer result;
-			if (!s_dataContractJsonSerializersByType.TryGetValue(dataType, out result))
+			lock (s_dataContractJsonSerializersByType)
 			{
-				result = new DataContractJsonSerializer(dataType);
-				s_dataContractJsonSerializersByType[dataType] = result;
+				if (!s_dataContractJsonSerializersByType.TryGetValue(dataType, out result))
+				{
+					result = new DataContractJsonSerializer(dataType);
+					s_dataContractJsonSerializersByType[dataType] = result;
+				}
 			}
 			return result;
 		}

@@ -162,9 +162,11 @@ namespace Cyteno.Emaroo.MruProviders
 						//		valid file extension.
 						// (b) The path encodes a directory, if its path has
 						//		no valid file extension.
-						var uri = new Uri(filePath);
-						// The Uri constructor above throws on a malformed string. The outer catch
-						// then ends the loop, keeping only the items built before it.
+						// A malformed URI drops only its own entry.
+						if (!Uri.TryCreate(filePath, UriKind.Absolute, out var uri))
+						{
+							continue;
+						}
 						fileName = UriHelper.GetFileNameFromUri(uri);
 						// Only URI names with an extension are kept; a URI without one is dropped.
 						if (!Path.HasExtension (fileName))

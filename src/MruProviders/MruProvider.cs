@@ -205,10 +205,8 @@ namespace Cyteno.Emaroo.MruProviders {
       var directoryState = prototypeMruItem.DirectoryState;
       foreach (var uncertainMruItem in uncertainMruItems) {
         uncertainMruItem.DirectoryState = directoryState;
-        // The icon is built from ParentPath, not FullItemPath, unlike the icon of the prototype
-        // item.
         uncertainMruItem.Icon = FileIconProvider.GetImage(
-          uncertainMruItem.ParentPath,
+          uncertainMruItem.FullItemPath,
           MruItemKind.Directory,
           directoryState);
       }

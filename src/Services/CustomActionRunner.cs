@@ -112,8 +112,9 @@ namespace Cyteno.Emaroo.Services
 			}
 			catch (Win32Exception e)
 			{
-				// This HResult is filtered out and not reported; other Win32 errors are reported.
-				if (e.HResult != unchecked((int)0x80004005))
+				// ERROR_CANCELLED (the user declined elevation) is not reported; other Win32 errors
+				// are.
+				if (e.NativeErrorCode != 1223)
 				{
 					ErrorReporter.ReportProblem(errorMessage, e);
 				}

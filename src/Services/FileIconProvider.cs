@@ -26,6 +26,9 @@ namespace Cyteno.Emaroo.Services
         [DllImport("shell32.dll", EntryPoint = "SHGetFileInfo")]
         private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         [Import]
         public FileSystemItemStateService FileSystemItemStateService { get; set; }
 
@@ -57,8 +60,8 @@ namespace Cyteno.Emaroo.Services
             // Call SHGetFileInfo to get the associated Icon
             _ = SHGetFileInfo(fileName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), fileAttribute | SHGFI_ICON | shfi);
 
-            // The icon wraps the native handle returned by the shell.
-            return Icon.FromHandle(shinfo.hIcon);
+            // The icon wraps the native handle returned by the shell; without one there is no icon.
+            return shinfo.hIcon == IntPtr.Zero ? null : Icon.FromHandle(shinfo.hIcon);
         }
 
         public BitmapSource GetImage(string fullPath, MruItemKind kind, FileSystemItemState? fileState = null)
@@ -100,6 +103,9 @@ namespace Cyteno.Emaroo.Services
                             if (icon != null)
                             {
                                 bitmap = icon.ToBitmap();
+                                // FromHandle leaves the shell's handle to its caller.
+                                DestroyIcon(icon.Handle);
+                                icon.Dispose();
                                 // The cache key is the original path, not the temp path, so
                                 // directories are cached per path.
                                 _bitmapCache.CacheBitmap(fullPath, kind, bitmap);

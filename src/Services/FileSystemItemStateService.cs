@@ -140,9 +140,12 @@ namespace Cyteno.Emaroo.Services
         private bool IsHostReachable(Uri uri)
         {
             var key = GetNormalizedHostName(uri);
-            if (_reachableHostNames.Contains(key))
+            lock (_reachableHostNames)
             {
-                return true;
+                if (_reachableHostNames.Contains(key))
+                {
+                    return true;
+                }
             }
 
             Task<bool> hostReactsToPing;
@@ -175,10 +178,13 @@ namespace Cyteno.Emaroo.Services
         private bool HostReactsToPing(Uri uri)
         {
             var isReachable = false;
-            var ping = new Ping();
             try
             {
-                var pingResult = ping.Send(uri.Host);
+                PingReply pingResult;
+                using (var ping = new Ping())
+                {
+                    pingResult = ping.Send(uri.Host);
+                }
                 // A reply from the address given for the non-existent host name is not counted as
                 // reachable.
                 if ((pingResult != null) && (pingResult.Status == IPStatus.Success) && !Equals(pingResult.Address, GetAdressOfNonExistingHost()))
@@ -201,8 +207,11 @@ namespace Cyteno.Emaroo.Services
             {
                 try
                 {
-                    var ping = new Ping();
-                    var pingReply = ping.Send(_UnreachableHostName);
+                    PingReply pingReply;
+                    using (var ping = new Ping())
+                    {
+                        pingReply = ping.Send(_UnreachableHostName);
+                    }
                     if (pingReply != null)
                     {
                         _unreachableHostAddress = pingReply.Address;
@@ -222,9 +231,12 @@ namespace Cyteno.Emaroo.Services
         private void RegisterReachableHost(Uri uri)
         {
             var key = GetNormalizedHostName(uri);
-            if (!_reachableHostNames.Contains(key))
+            lock (_reachableHostNames)
             {
-                _reachableHostNames.Add(key);
+                if (!_reachableHostNames.Contains(key))
+                {
+                    _reachableHostNames.Add(key);
+                }
             }
         }
 

@@ -186,6 +186,7 @@ namespace Cyteno.Emaroo.ViewModels
 						{
 							// Can always be ignored.
 							executableMergeStepAlternatives.Ignore = configurationMerge.GetIgnoreExecutable(mergePair.ExistingItem, nodeDisplayItem);
+							executableMergeStepAlternatives.SelectedStep = executableMergeStepAlternatives.Ignore;
 						}
 						break;
 					// Unreachable after the None check above; guards against new enum members.

@@ -163,11 +163,14 @@ namespace Cyteno.Emaroo.Commands.Implementations
                         _retryTimer.Stop();
                     }
 
-                    if ((_runningProcess != null) && !_runningProcess.HasExited)
+                    if (_runningProcess != null)
                     {
                         try
                         {
-                            _runningProcess.CloseMainWindow();
+                            if (!_runningProcess.HasExited)
+                            {
+                                _runningProcess.CloseMainWindow();
+                            }
                             _runningProcess.Close();
                             _runningProcess = null;
                         }
@@ -219,7 +222,8 @@ namespace Cyteno.Emaroo.Commands.Implementations
                         return;
                     }
                 }
-                else if ((_runningProcess != null) && _runningProcess.HasExited)
+
+                if ((_runningProcess != null) && _runningProcess.HasExited)
                 {
                     IsRunning = false;
                     IExecutableProvider provider = _executableProviderService.GetProvider(_productId);

@@ -48,9 +48,9 @@ namespace Cyteno.Emaroo.Commands.Implementations
             }
             catch (Win32Exception exception)
             {
-                // This HRESULT is the generic E_FAIL code. Here it is treated as the user
-                // declining the prompt, which ends silently without exiting.
-                if (exception.HResult == -2147467259)
+                // ERROR_CANCELLED: the user declined the prompt, which ends silently without
+                // exiting.
+                if (exception.NativeErrorCode == 1223)
                 {
                     return; // canceled by user, nothing to bother about
                 }

@@ -16,7 +16,7 @@ namespace Cyteno.Emaroo.ExecutableProviders.Adobe
     [Export(typeof(IExecutableProvider))]
     public class IllustratorCC2026x64ExecutableProvider : IllustratorExecutableProvider
     {
-        public IllustratorCC2026x64ExecutableProvider() : base(RegistryView.Registry64, "illustratorcc2025x66", "_Illustrator CC 2026", "30") { }
+        public IllustratorCC2026x64ExecutableProvider() : base(RegistryView.Registry64, "illustratorcc2026x64", "_Illustrator CC 2026", "30") { }
     }
 
     [Export(typeof(IExecutableProvider))]

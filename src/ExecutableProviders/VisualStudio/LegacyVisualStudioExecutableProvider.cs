@@ -7,7 +7,7 @@ namespace Cyteno.Emaroo.ExecutableProviders.VisualStudio
     /// Executable provider for Visual Studio.
     /// </summary>
     [Export(typeof(IExecutableProvider))]
-    public class LegacyVisualStudioExecutableProvider : RegistryBasedExecutableProvider
+    public abstract class LegacyVisualStudioExecutableProvider : RegistryBasedExecutableProvider
     {
         /// <summary>
         /// The path to devenv.exe comes from the InstallDir value under the version key, read in

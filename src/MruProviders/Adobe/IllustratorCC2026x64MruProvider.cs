@@ -8,9 +8,6 @@ namespace Cyteno.Emaroo.MruProviders.Adobe
     [Export(typeof(IMruProvider))]
     public class IllustratorCC2026x64MruProvider : IllustratorMruProvider
     {
-        /// <summary>
-        /// The id is "illustratorcc2025x66", as the executable provider and ProductId spell it.
-        /// </summary>
         public IllustratorCC2026x64MruProvider() : base(ProductId.IllustratorCC2026x64)
         {
         }

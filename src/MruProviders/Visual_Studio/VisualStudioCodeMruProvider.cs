@@ -374,7 +374,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 					return new FolderOrWorkspace()
 					{
 						MruItemKind = MruItemKind.Directory,
-						FullPath = folderUri.LocalPath.Replace('/', '\\').Trim('\\')
+						FullPath = folderUri.LocalPath.Replace('/', '\\').TrimEnd('\\')
 					};
 				}
 			}
@@ -396,7 +396,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 						return new FolderOrWorkspace()
 						{
 							MruItemKind = MruItemKind.File,
-							FullPath = configPathAsUri.LocalPath.Replace('/', '\\').Trim('\\')
+							FullPath = configPathAsUri.LocalPath.Replace('/', '\\').TrimEnd('\\')
 						};
 					}
 				}
@@ -414,7 +414,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 			}
 
 			Uri file = new Uri(fileUri);
-			return file.LocalPath.Replace('/', '\\').Trim('\\');
+			return file.LocalPath.Replace('/', '\\').TrimEnd('\\');
 		}
 
 		private string GetFileUnmodified(object rawFile)
@@ -436,7 +436,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 				return new FolderOrWorkspace()
 				{
 					MruItemKind = MruItemKind.Directory,
-					FullPath = folderUri.LocalPath.Replace('/', '\\').Trim('\\')
+					FullPath = folderUri.LocalPath.Replace('/', '\\').TrimEnd('\\')
 				};
 			}
 			if (rawFolderOrWorkspace is Dictionary<string, dynamic> rawWorkspaceInfoDict)
@@ -454,7 +454,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 				return new FolderOrWorkspace()
 				{
 					MruItemKind = MruItemKind.File,
-					FullPath = configURI.LocalPath.Replace('/', '\\').Trim('\\')
+					FullPath = configURI.LocalPath.Replace('/', '\\').TrimEnd('\\')
 				};
 			}
 
@@ -469,7 +469,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 				return new FolderOrWorkspace()
 				{
 					MruItemKind = MruItemKind.Directory,
-					FullPath = folderUri.LocalPath.Replace('/', '\\').Trim('\\')
+					FullPath = folderUri.LocalPath.Replace('/', '\\').TrimEnd('\\')
 				};
 			}
 			if (rawFolderOrWorkspace is Dictionary<string, dynamic> rawWorkspaceInfoDict)
@@ -493,11 +493,11 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 		}
 
 		/// <summary>
-		/// This accepts any value. A non-string entry gives a null FullPath rather than null, so
-		/// the Where filter keeps it.
+		/// Only a string entry is a path; any other entry gives null, so the Where filter drops it.
 		/// </summary>
 		private FolderOrWorkspace GetUnmodifiedValue(object value)
 		{
+			if (!(value is string)) return null;
 			return new FolderOrWorkspace()
 			{
 				MruItemKind = MruItemKind.Directory,

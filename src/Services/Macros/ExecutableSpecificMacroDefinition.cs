@@ -42,8 +42,9 @@ namespace Cyteno.Emaroo.Services.Macros
 			// expansions never compute the same path twice.
 			lock (this._executableSpecificValue)
 			{ 
-				// The value depends on the given executable path.
-				if (!this._executableSpecificValue.TryGetValue(executableFullPath, out var replacementText))
+				// The value depends on the given executable path; a missing path is kept under the
+				// empty key.
+				if (!this._executableSpecificValue.TryGetValue(executableFullPath ?? string.Empty, out var replacementText))
 				{
 					// We need to compute the value for this executable path.
 					replacementText =
@@ -51,7 +52,7 @@ namespace Cyteno.Emaroo.Services.Macros
 
 					// Store the value for the executable path so that we do not have to
 					//			re-compute the value.
-					this._executableSpecificValue[executableFullPath] = replacementText;
+					this._executableSpecificValue[executableFullPath ?? string.Empty] = replacementText;
 				}
 				return replacementText;
 			}

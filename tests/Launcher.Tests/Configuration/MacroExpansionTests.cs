@@ -59,11 +59,12 @@ namespace Cyteno.Emaroo.Tests.Configuration
 		}
 
 		[Fact]
-		public void ItemMacrosWithoutItemAreEmpty()
+		public void MacrosWithoutItemOrExecutableAreEmpty()
 		{
 			var expanded = new MacroReplacementService().ExpandMacros("\"$(FilePath)\" $(DirName)", _executablePath, null);
 
 			Assert.Equal("\"\" ", expanded);
+			Assert.Equal("[][]", new MacroReplacementService().ExpandMacros("[$(ExeFilePath)][$(ExeDirPath)]", null, _filePath));
 		}
 
 		[Fact]

@@ -153,6 +153,8 @@ namespace Cyteno.Emaroo.Tests.ExecutableProviders
 
                 Assert.Empty(mruProviderIds.Except(executableProviderIds));
                 Assert.Equal(new[] { "notepad" }, executableProviderIds.Except(mruProviderIds));
+                // Pages and imported configurations are placed by the index of every declared id.
+                Assert.DoesNotContain(-1, typeof(ProductId).GetFields().Select(field => ProductId.GetIndex((string)field.GetValue(null))));
             }
         }
 

@@ -111,6 +111,16 @@ namespace Cyteno.Emaroo.Tests.Services
         }
 
         [Fact]
+        public void RunReportsTheProblemWhenTheExecutableFailsToStart()
+        {
+            var action = CreateAction(Path.Combine(_directory, "missing.exe"), "--help");
+
+            Assert.False(_runner.Run(action, new ExecutableProviderDouble(_executablePath), null));
+
+            Assert.IsType<System.ComponentModel.Win32Exception>(Assert.Single(_errorReporter.Reports).Exception);
+        }
+
+        [Fact]
         public void DebugShowsTheExpandedActionAndStartsNothingWhenCancelled()
         {
             _debugDialog.Confirms = false;
