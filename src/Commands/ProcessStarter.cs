@@ -13,7 +13,7 @@ namespace Cyteno.Emaroo.Commands
         /// <summary>
         /// The Win32 error of a start the user declined at the elevation prompt.
         /// </summary>
-        private const int _ErrorCancelled = 1223;
+        internal const int ErrorCancelled = 1223;
 
         /// <summary>
         /// True when the process started. A start the user declined ends silently; any other
@@ -26,7 +26,7 @@ namespace Cyteno.Emaroo.Commands
                 Process.Start(processStartInfo);
                 return true;
             }
-            catch (Win32Exception exception) when (exception.NativeErrorCode == _ErrorCancelled)
+            catch (Win32Exception exception) when (exception.NativeErrorCode == ErrorCancelled)
             {
                 return false;
             }

@@ -114,7 +114,7 @@ namespace Cyteno.Emaroo.Services
 			{
 				// ERROR_CANCELLED (the user declined elevation) is not reported; other Win32 errors
 				// are.
-				if (e.NativeErrorCode != 1223)
+				if (e.NativeErrorCode != Commands.ProcessStarter.ErrorCancelled)
 				{
 					ErrorReporter.ReportProblem(errorMessage, e);
 				}

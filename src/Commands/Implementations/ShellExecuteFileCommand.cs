@@ -50,7 +50,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
             {
                 // ERROR_CANCELLED: the user declined the prompt, which ends silently without
                 // exiting.
-                if (exception.NativeErrorCode == 1223)
+                if (exception.NativeErrorCode == ProcessStarter.ErrorCancelled)
                 {
                     return; // canceled by user, nothing to bother about
                 }
