@@ -61,9 +61,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
                 return false;
             }
 
-            bool canMarkerFileBeAccessed = CanMarkerFileBeAccessed(mruItem);
-
-            return canMarkerFileBeAccessed;
+            return CanMarkerFileBeAccessed(mruItem);
         }
 
         /// <summary>

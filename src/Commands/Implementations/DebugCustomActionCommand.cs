@@ -35,8 +35,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
             }
 
             // Availability depends entirely on the page's command for the same parameter.
-            var canExecute = pageViewModel.DebugCustomActionCommand.CanExecute(parameter);
-            return canExecute;
+            return pageViewModel.DebugCustomActionCommand.CanExecute(parameter);
         }
 
         private MruListPageViewModel GetMruListPageViewModel()

@@ -55,9 +55,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
                 return false;
             }
 
-            bool canMarkerFileBeAccessed = CanMarkerFileBeRemoved(mruItem);
-
-            return canMarkerFileBeAccessed;
+            return CanMarkerFileBeRemoved(mruItem);
         }
 
         /// <summary>

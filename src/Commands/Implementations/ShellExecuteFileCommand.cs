@@ -25,21 +25,21 @@ namespace Cyteno.Emaroo.Commands.Implementations
         protected override void DoExecute(string parameter)
         {
             // The parameter is the file path; the working directory is taken as its folder.
-            var workingDirectory = parameter;
-            var processStartInfo = new ProcessStartInfo(workingDirectory)
+            var filePath = parameter;
+            var processStartInfo = new ProcessStartInfo(filePath)
                                        {
                                            ErrorDialog = true,
                                            UseShellExecute = true,
-                                           WorkingDirectory = FileHelper.GetDirectoryPath(workingDirectory)
+                                           WorkingDirectory = FileHelper.GetDirectoryPath(filePath)
                                        };
 
-            var errorMessage = "Error opening \"" + workingDirectory + "\".";
+            var errorMessage = "Error opening \"" + filePath + "\".";
             try
             {
                 // The "runas" verb is used only when UAC is on and the file has an admin-rights
                 // marker.
                 if (UacHelper.IsUacEnabled
-                    && MarkerFileHelper.CheckAdminRightsMarkerExists(workingDirectory, MruProviders.MruItemKind.File))
+                    && MarkerFileHelper.CheckAdminRightsMarkerExists(filePath, MruProviders.MruItemKind.File))
                 {
                     processStartInfo.Verb = "runas";
                 }
@@ -72,8 +72,7 @@ namespace Cyteno.Emaroo.Commands.Implementations
             try
             {
                 // File.Exists returns false for directories, so only files enable the command.
-                var result = (parameter != null) && File.Exists(parameter);
-                return result;
+                return (parameter != null) && File.Exists(parameter);
             }
             catch
             {
