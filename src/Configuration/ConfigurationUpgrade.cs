@@ -70,13 +70,13 @@ namespace Cyteno.Emaroo.Configuration
 		/// </summary>
 		public static void AdjustMinVersion(CustomActionConfiguration customAction)
 		{
-			if (customAction.MinVersion == null || customAction.MinVersion == "3")
+			if (customAction.MinVersion == null || customAction.MinVersion == CustomActionConfiguration.Emaroo3Version)
 			{
 				customAction.MinVersion = null;
 
 				if (ContainsVersion4Features(customAction))
 				{
-					customAction.MinVersion = "4";
+					customAction.MinVersion = CustomActionConfiguration.Emaroo4Version;
 				}
 			}
 		}

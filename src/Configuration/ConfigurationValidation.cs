@@ -15,8 +15,7 @@ public static class ConfigurationValidation
 		{
 			return;
 		}
-		ExecutableConfiguration[] executables = configurationSettings.Executables;
-		foreach (ExecutableConfiguration executableConfiguration in executables)
+		foreach (ExecutableConfiguration executableConfiguration in configurationSettings.Executables)
 		{
 			Validate(executableConfiguration);
 		}
@@ -36,8 +35,7 @@ public static class ConfigurationValidation
 	public static void Validate(ExecutableConfiguration executableConfiguration)
 	{
 		// Throws NullReferenceException if the executable has no customActions array.
-		CustomActionConfiguration[] customActions = executableConfiguration.CustomActions;
-		foreach (CustomActionConfiguration customAction in customActions)
+		foreach (CustomActionConfiguration customAction in executableConfiguration.CustomActions)
 		{
 			Validate(customAction);
 		}

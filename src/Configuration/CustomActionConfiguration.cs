@@ -18,8 +18,7 @@ public class CustomActionConfiguration
 	public const string Emaroo4Version = "4";
 
 	/// <summary>
-	/// The compact format version is written literally as 1 in WriteTo and checked in From; keep
-	/// the three in step.
+	/// The version byte that leads the compact binary form.
 	/// </summary>
 	private const byte _CompactFormatVersion = 1;
 
@@ -115,7 +114,7 @@ public class CustomActionConfiguration
 		Timestamp = TimestampHelper.GetTimestamp();
 		Id = GetNewId();
 		SupportedItemKind = s_anyItemKind;
-		MinVersion = "3";
+		MinVersion = Emaroo3Version;
 	}
 
 	public static string GetNewId()
@@ -163,7 +162,7 @@ public class CustomActionConfiguration
 	/// </summary>
 	public void WriteTo(BinaryWriter writer)
 	{
-		writer.Write((byte)1);
+		writer.Write(_CompactFormatVersion);
 		writer.Write(GetIdBytes());
 		writer.Write(GetTimestampAsLong());
 		WriteString(writer, DisplayName);
@@ -186,7 +185,7 @@ public class CustomActionConfiguration
 		text = (string.IsNullOrEmpty(text) ? string.Empty : text);
 		// The length prefix is a ushort, so text is trimmed one char at a time until its UTF-8
 		// form fits in 65535 bytes.
-		while (Encoding.UTF8.GetByteCount(text) > 65535)
+		while (Encoding.UTF8.GetByteCount(text) > ushort.MaxValue)
 		{
 			text = text.Substring(0, text.Length - 1);
 		}
@@ -201,12 +200,12 @@ public class CustomActionConfiguration
 	private static string ReadString(BinaryReader reader)
 	{
 		// A zero length always reads back as null, never as an empty string.
-		ushort num = reader.ReadUInt16();
-		if (num == 0)
+		ushort length = reader.ReadUInt16();
+		if (length == 0)
 		{
 			return null;
 		}
-		byte[] bytes = reader.ReadBytes(num);
+		byte[] bytes = reader.ReadBytes(length);
 		return Encoding.UTF8.GetString(bytes);
 	}
 
@@ -217,9 +216,9 @@ public class CustomActionConfiguration
 	public static CustomActionConfiguration From(BinaryReader reader)
 	{
 		CustomActionConfiguration customActionConfiguration = new CustomActionConfiguration();
-		if (reader.ReadByte() == 1)
+		if (reader.ReadByte() == _CompactFormatVersion)
 		{
-			customActionConfiguration.SetIdBytes(reader.ReadBytes(16));
+			customActionConfiguration.SetIdBytes(reader.ReadBytes(_GuidBytesCount));
 			customActionConfiguration.SetTimestampAsLong(reader.ReadInt64());
 			customActionConfiguration.DisplayName = ReadString(reader);
 			customActionConfiguration.ExecutablePath = ReadString(reader);

@@ -89,7 +89,7 @@ public class CustomActionConfigurationMergeStepAlternatives : ConfigurationMerge
 			ConfigurationMergeStepKind.Ignore => false,
 			ConfigurationMergeStepKind.Keep => false,
 			ConfigurationMergeStepKind.Update or ConfigurationMergeStepKind.Replace => true,
-			_ => throw new ArgumentOutOfRangeException($"{"SelectedStep"}.{"Kind"} has unexpected value {SelectedStep.Kind}."),
+			_ => throw new ArgumentOutOfRangeException($"{nameof(SelectedStep)}.{nameof(SelectedStep.Kind)} has unexpected value {SelectedStep.Kind}."),
 		};
 	}
 }

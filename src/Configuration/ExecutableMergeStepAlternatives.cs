@@ -19,11 +19,11 @@ public class ExecutableMergeStepAlternatives : ConfigurationMergeStepAlternative
 		}
 		set
 		{
-			SetValue(ref _isExpanded, value, HandleIsExpandedChecked, "IsExpanded");
+			SetValue(ref _isExpanded, value, HandleIsExpandedChanged);
 		}
 	}
 
-	private void HandleIsExpandedChecked()
+	private void HandleIsExpandedChanged()
 	{
 		OnIsExpandedChanged(EventArgs.Empty);
 	}
@@ -43,11 +43,11 @@ public class ExecutableMergeStepAlternatives : ConfigurationMergeStepAlternative
 		}
 		set
 		{
-			SetValue(ref _isExpandedLocked, value, HandleIsExpandedLockedChecked, "IsExpandedLocked");
+			SetValue(ref _isExpandedLocked, value, HandleIsExpandedLockedChanged);
 		}
 	}
 
-	private void HandleIsExpandedLockedChecked()
+	private void HandleIsExpandedLockedChanged()
 	{
 		this.IsExpandedLockedChanged?.Invoke(this, EventArgs.Empty);
 	}
@@ -58,17 +58,17 @@ public class ExecutableMergeStepAlternatives : ConfigurationMergeStepAlternative
 	{
 		base.OnSelectedStepChanged();
 		// Add, Update and Replace expand the item; Ignore and Keep collapse it.
-		bool flag = SelectedStep.Kind switch
+		bool isExpanded = SelectedStep.Kind switch
 		{
 			ConfigurationMergeStepKind.Add => true,
 			ConfigurationMergeStepKind.Ignore => false,
 			ConfigurationMergeStepKind.Keep => false,
 			ConfigurationMergeStepKind.Update or ConfigurationMergeStepKind.Replace => true,
-			_ => throw new ArgumentOutOfRangeException($"{"SelectedStep"}.{"Kind"} has unexpected value {SelectedStep.Kind}."),
+			_ => throw new ArgumentOutOfRangeException($"{nameof(SelectedStep)}.{nameof(SelectedStep.Kind)} has unexpected value {SelectedStep.Kind}."),
 		};
-		IsExpanded = flag;
+		IsExpanded = isExpanded;
 		// Locking is always the inverse of expansion, so a collapsed item cannot be opened by the
 		// user while Ignore or Keep is chosen.
-		IsExpandedLocked = !flag;
+		IsExpandedLocked = !isExpanded;
 	}
 }

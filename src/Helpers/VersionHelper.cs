@@ -22,13 +22,13 @@ namespace Cyteno.Emaroo.Helpers
         /// </summary>
         public static async Task<Version> GetLatestReleasedVersionAsync()
         {
-            string text;
+            string versionText;
             using (var webClient = new WebClient())
             {
-                text = await webClient.DownloadStringTaskAsync(Settings.Default.LatestReleasedVersionUrl);
+                versionText = await webClient.DownloadStringTaskAsync(Settings.Default.LatestReleasedVersionUrl);
             }
 
-            var version = Version.Parse(text.Trim());
+            var version = Version.Parse(versionText.Trim());
             return new Version(version.Major, version.Minor, Math.Max(version.Build, 0), Math.Max(version.Revision, 0));
         }
 

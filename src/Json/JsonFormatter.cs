@@ -128,9 +128,9 @@ namespace Cyteno.Emaroo.Json
 			return TweakFormattedJson(result.ToString());
 		}
 
-		private static string TweakFormattedJson(string toString)
+		private static string TweakFormattedJson(string formattedJson)
 		{
-			return toString.Trim();
+			return formattedJson.Trim();
 		}
 
 		/// <summary>

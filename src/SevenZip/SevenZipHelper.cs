@@ -73,13 +73,13 @@ namespace Cyteno.Emaroo.SevenZip
         {
             using (var newInStream = new MemoryStream(inputBytes))
             {
-                newInStream.Seek(0, 0);
+                newInStream.Seek(0, SeekOrigin.Begin);
                 using (var newOutStream = new MemoryStream())
                 {
-                    byte[] properties2 = new byte[5];
+                    byte[] properties = new byte[5];
 
                     // Input shorter than the 13-byte header is rejected before decoding begins.
-                    if (newInStream.Read(properties2, 0, 5) != 5)
+                    if (newInStream.Read(properties, 0, 5) != 5)
                     {
                         throw (new System.Exception("Invalid input data"));
                     }
@@ -88,22 +88,22 @@ namespace Cyteno.Emaroo.SevenZip
 
                     for (int i = 0; i < 8; i++)
                     {
-                        int num = newInStream.ReadByte();
+                        int sizeByte = newInStream.ReadByte();
 
-                        if (num < 0)
+                        if (sizeByte < 0)
                         {
                             throw (new System.Exception("Invalid input data"));
                         }
 
-                        outSize |= ((long)(byte)num) << (8 * i);
+                        outSize |= ((long)(byte)sizeByte) << (8 * i);
                     }
 
-                    var test2 = new global::SevenZip.Compression.LZMA.Decoder();
-                    test2.SetDecoderProperties(properties2);
+                    var decoder = new global::SevenZip.Compression.LZMA.Decoder();
+                    decoder.SetDecoderProperties(properties);
 
                     // Everything after the 13-byte header is treated as compressed data.
-                    long uncompressSize = newInStream.Length - newInStream.Position;
-                    test2.Code(newInStream, newOutStream, uncompressSize, outSize, null);
+                    long compressedSize = newInStream.Length - newInStream.Position;
+                    decoder.Code(newInStream, newOutStream, compressedSize, outSize, null);
                     return newOutStream.ToArray();
                 }
             }
