@@ -117,7 +117,6 @@ namespace Cyteno.Emaroo.MruProviders
 				// Distinct keeps the first entry per path, ignoring case. OrderBy is stable, so
 				// pinned entries move to the front while each group keeps its read order.
 				var entries = jumpListEntries
-					.Select (entry => entry)
 					.Distinct(ListEntryComparer)
 					.OrderBy(entry => !entry.IsPinned)
 					.ToArray();

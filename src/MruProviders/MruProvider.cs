@@ -141,10 +141,10 @@ namespace Cyteno.Emaroo.MruProviders {
       // only on that thread.
       task.ContinueWith(
         (Task<FileSystemItemState> completedTask) => {
-          var fileState = completedTask.Result;
-          mruItem.Icon = FileIconProvider.GetImage(mruItem.FullItemPath, MruItemKind.Directory, fileState);
+          var directoryState = completedTask.Result;
+          mruItem.Icon = FileIconProvider.GetImage(mruItem.FullItemPath, MruItemKind.Directory, directoryState);
 
-          switch (fileState) {
+          switch (directoryState) {
             case FileSystemItemState.Exists:
             case FileSystemItemState.ExistsButIsHidden:
               // A reachable host settles every item that was queued earlier for that host.

@@ -67,8 +67,8 @@ namespace Cyteno.Emaroo.MruProviders {
       _bitness = bitness;
       _comparison = comparison;
       foreach (var registryKeyName in registryKeyNames) {
-        using (var localKey = RegistryKey.OpenBaseKey(_hive, _bitness)) {
-          using (var subKey = localKey.OpenSubKey(registryKeyName)) {
+        using (var baseKey = RegistryKey.OpenBaseKey(_hive, _bitness)) {
+          using (var subKey = baseKey.OpenSubKey(registryKeyName)) {
             if (subKey != null) {
               _registryKeyNames.Add(registryKeyName);
             }
@@ -84,14 +84,13 @@ namespace Cyteno.Emaroo.MruProviders {
     }
 
     protected static string GetRegistryStringValue(RegistryHive hive, RegistryView bitness, string registryKeyName, string valueName) {
-      using (var localKey = RegistryKey.OpenBaseKey(hive, bitness)) {
-        using (var subKey = localKey.OpenSubKey(registryKeyName)) {
+      using (var baseKey = RegistryKey.OpenBaseKey(hive, bitness)) {
+        using (var subKey = baseKey.OpenSubKey(registryKeyName)) {
           if (subKey == null) {
             return null;
           }
 
-          var value = subKey.GetValue(valueName) as string;
-          return value;
+          return subKey.GetValue(valueName) as string;
         }
       }
     }
@@ -101,8 +100,8 @@ namespace Cyteno.Emaroo.MruProviders {
     }
 
     protected static int GetRegistryDWordValue(RegistryHive hive, RegistryView bitness, string registryKeyName, string valueName) {
-      using (var localKey = RegistryKey.OpenBaseKey(hive, bitness)) {
-        using (var subKey = localKey.OpenSubKey(registryKeyName)) {
+      using (var baseKey = RegistryKey.OpenBaseKey(hive, bitness)) {
+        using (var subKey = baseKey.OpenSubKey(registryKeyName)) {
           if (subKey == null) {
             return -1;
           }
@@ -121,9 +120,9 @@ namespace Cyteno.Emaroo.MruProviders {
     protected override MruItemViewModel[] DoCollectMruItems() {
       var result = new List<MruItemViewModel>();
 
-      using (var localKey = RegistryKey.OpenBaseKey(_hive, _bitness)) {
+      using (var baseKey = RegistryKey.OpenBaseKey(_hive, _bitness)) {
         foreach (var registryKeyName in _registryKeyNames) {
-          using (var key = localKey.OpenSubKey(registryKeyName)) {
+          using (var key = baseKey.OpenSubKey(registryKeyName)) {
             if (key == null) {
               continue;
             }

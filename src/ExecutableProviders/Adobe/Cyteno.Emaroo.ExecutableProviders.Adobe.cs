@@ -9,9 +9,7 @@ namespace Cyteno.Emaroo.ExecutableProviders.Adobe
     {
         /// <summary>
         /// Registry32 makes the lookup read the 32-bit registry view, so an x86 install is found
-        /// even from a 64-bit process. The key must equal the matching MRU provider's key. The
-        /// display label starts with an underscore as written, and the last argument is passed
-        /// through unchanged.
+        /// even from a 64-bit process. The key must equal the matching MRU provider's key.
         /// </summary>
         public IllustratorCC2015x86ExecutableProvider() : base(RegistryView.Registry32, "illustratorcc2015x86",
             "_Illustrator CC 2015", "19")
@@ -760,8 +758,7 @@ namespace Cyteno.Emaroo.ExecutableProviders.Adobe
     public class PhotoshopCCx64ExecutableProvider : PhotoshopExecutableProvider
     {
         /// <summary>
-        /// The plain CC release is "70.0", one step below 2015's "90.0" would suggest; the values
-        /// are set per release, not computed.
+        /// The values are set per release, not computed.
         /// </summary>
         public PhotoshopCCx64ExecutableProvider() : base(RegistryView.Registry64, "photoshopccx64", "_Photoshop CC",
             "70.0")

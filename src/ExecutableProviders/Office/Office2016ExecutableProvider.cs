@@ -29,21 +29,21 @@ namespace Cyteno.Emaroo.ExecutableProviders.Office
 
             // The trailing backslash makes the prefix match whole folder names only, so
             // "C:\Program Files\" never matches "C:\Program Files (x86)\".
-            var bitPlatformFolder = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\";
-            var bitWowPlatformFolder = Environment.GetEnvironmentVariable("ProgramW6432") + @"\";
+            var programFilesX86Folder = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + @"\";
+            var programFilesX64Folder = Environment.GetEnvironmentVariable("ProgramW6432") + @"\";
 
             switch (bitness)
             {
                 case RegistryView.Registry64:
-                    if (path.StartsWith(bitPlatformFolder))
+                    if (path.StartsWith(programFilesX86Folder))
                     {
-                        return bitWowPlatformFolder + path.Substring(bitPlatformFolder.Length);
+                        return programFilesX64Folder + path.Substring(programFilesX86Folder.Length);
                     }
                     break;
                 case RegistryView.Registry32:
-                    if (path.StartsWith(bitWowPlatformFolder))
+                    if (path.StartsWith(programFilesX64Folder))
                     {
-                        return bitPlatformFolder + path.Substring(bitWowPlatformFolder.Length);
+                        return programFilesX86Folder + path.Substring(programFilesX64Folder.Length);
                     }
                     break;
                 // Only the 64-bit and 32-bit views are handled; any other view throws.

@@ -32,8 +32,7 @@ namespace Cyteno.Emaroo.MruProviders.Adobe
     }
 
     /// <summary>
-    /// The 2024 release is declared here rather than in its own project. Its key still has to match
-    /// the 2024 executable provider.
+    /// The key has to match the 2024 executable provider.
     /// </summary>
     [Export(typeof (IMruProvider))]
     public class IllustratorCC2024x64MruProvider : IllustratorMruProvider

@@ -8,10 +8,6 @@ namespace Cyteno.Emaroo.MruProviders.Explorer
     /// </summary>
     public class ExplorerMruProvider : RegistryBasedMruProvider
     {
-        /// <summary>
-        /// This uses the const prefix declared below, which is fine because a const is fixed at
-        /// compile time and needs no initialization order.
-        /// </summary>
         private static readonly NumberedNameComparison s_itemComparison = new NumberedNameComparison(_MruItemPrefix);
         private const string _MruItemPrefix = "url";
         /// <summary>

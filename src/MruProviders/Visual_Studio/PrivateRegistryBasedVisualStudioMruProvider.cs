@@ -103,7 +103,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
                 // Entries under the application data directory are hidden from the list.
                 if (string.IsNullOrEmpty(directoryName) || !directoryName.StartsWith(FileHelper.VersionIndependentApplicationDataDirectoryPath, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var file = new MruItemViewModel(false)
+                    var mruItem = new MruItemViewModel(false)
                     {
                         Kind = itemKind,
                         RawValue = mruItemValue,
@@ -111,7 +111,7 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
                         ParentPath = directoryName,
                         FullItemPath = entryFile
                     };
-                    resultItems.Add(file);
+                    resultItems.Add(mruItem);
                 }
             }
 

@@ -419,13 +419,13 @@ namespace Cyteno.Emaroo.MruProviders.Visual_Studio
 
 		private string GetFileUnmodified(object rawFile)
 		{
-			string fileUri = rawFile as string;
-			if (fileUri == null)
+			string filePath = rawFile as string;
+			if (filePath == null)
 			{
 				return null;
 			}
 
-			return fileUri;
+			return filePath;
 		}
 
 		private FolderOrWorkspace GetFromFileUriOrWorkspace3Info(object rawFolderOrWorkspace)
