@@ -8,7 +8,7 @@ namespace Cyteno.Emaroo.Services
     [Export(typeof(ICompleteSetupCommandService))]
     public class CompleteSetupCommandService : ICompleteSetupCommandService
     {
-        private readonly Dictionary<string, CompleteSetupCommand> _mruProviderById = new Dictionary<string, CompleteSetupCommand>();
+        private readonly Dictionary<string, CompleteSetupCommand> _commandById = new Dictionary<string, CompleteSetupCommand>();
         private IEnumerable<CompleteSetupCommand> _completeSetupCommands = null;
 
         [ImportMany(typeof(CompleteSetupCommand))]
@@ -22,7 +22,7 @@ namespace Cyteno.Emaroo.Services
             {
                 // The lookup is rebuilt on every assignment so it always mirrors the current set
                 // of imported commands.
-                _mruProviderById.Clear();
+                _commandById.Clear();
                 _completeSetupCommands = value;
 
                 if (_completeSetupCommands == null) return;
@@ -30,7 +30,7 @@ namespace Cyteno.Emaroo.Services
                 foreach (CompleteSetupCommand command in _completeSetupCommands)
                 {
                     // When ids repeat, the command enumerated last wins.
-                    _mruProviderById[command.Id] = command;
+                    _commandById[command.Id] = command;
                 }
             }
         }
@@ -40,7 +40,7 @@ namespace Cyteno.Emaroo.Services
         /// </summary>
         public CompleteSetupCommand GetCompleteSetupCommand(string productId)
         {
-            _mruProviderById.TryGetValue(productId, out CompleteSetupCommand command);
+            _commandById.TryGetValue(productId, out CompleteSetupCommand command);
             return command;
         }
     }

@@ -100,11 +100,11 @@ namespace Cyteno.Emaroo.Services
 			}
 
 			// Save Custom actions.
-			var allCustomActions = from executableConfiguration in CustomActionsProvider.GetExecutableConfigurations(includeItem)
-								   where executableConfiguration.CustomActions.Length > 0
-								   select executableConfiguration;
+			var executablesWithCustomActions = from executableConfiguration in CustomActionsProvider.GetExecutableConfigurations(includeItem)
+											   where executableConfiguration.CustomActions.Length > 0
+											   select executableConfiguration;
 
-			applicationData.ExecutableConfigurations = allCustomActions.ToList();
+			applicationData.ExecutableConfigurations = executablesWithCustomActions.ToList();
 			applicationData.ProductIdToApplicationIdMappings = mappings;
 		}
 

@@ -49,8 +49,7 @@ namespace Cyteno.Emaroo.Services
 
         public EnhancedObservableCollection<CustomActionViewModel> GetCustomActionsForPage(string pageId)
         {
-            var customActionsForPage = GetExecutableConfigurationViewModel(pageId).CustomActions;
-            return customActionsForPage;
+            return GetExecutableConfigurationViewModel(pageId).CustomActions;
         }
 
         private ExecutableConfigurationViewModel GetExecutableConfigurationViewModel(string productId)
@@ -74,9 +73,9 @@ namespace Cyteno.Emaroo.Services
         {
             // Clears every product first, so a product missing from the new configuration ends up
             // with no actions but keeps its entry.
-            foreach (var customActionViewModel in _executableConfigurationViewModelsByProductId)
+            foreach (var entry in _executableConfigurationViewModelsByProductId)
             {
-                customActionViewModel.Value.CustomActions.Clear();
+                entry.Value.CustomActions.Clear();
             }
 
             foreach (var executableConfiguration in configuration.Executables)

@@ -49,16 +49,16 @@ namespace Cyteno.Emaroo.Services
 #pragma warning disable CS0618 // Type or member is obsolete
             // On high-DPI displays the large icon is requested so it can be scaled down instead of
             // up.
-            uint shfi = DpiHelper.IsRunningOnHighDpiDisplay ? SHGFI_LARGEICON : SHGFI_SMALLICON;
+            uint iconSizeFlag = DpiHelper.IsRunningOnHighDpiDisplay ? SHGFI_LARGEICON : SHGFI_SMALLICON;
 #pragma warning restore CS0618 // Type or member is obsolete
 
-            uint fileAttribute = SHGFI_SYSICONINDEX;
+            uint flags = SHGFI_SYSICONINDEX;
             // Without a colon the name is not an absolute path, so the shell resolves the icon
             // from the name and extension alone and the file is not touched.
-            if (fileName.IndexOf(":", StringComparison.Ordinal) == -1) fileAttribute |= SHGFI_USEFILEATTRIBUTES;
+            if (fileName.IndexOf(":", StringComparison.Ordinal) == -1) flags |= SHGFI_USEFILEATTRIBUTES;
 
             // Call SHGetFileInfo to get the associated Icon
-            _ = SHGetFileInfo(fileName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), fileAttribute | SHGFI_ICON | shfi);
+            _ = SHGetFileInfo(fileName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), flags | SHGFI_ICON | iconSizeFlag);
 
             // The icon wraps the native handle returned by the shell; without one there is no icon.
             return shinfo.hIcon == IntPtr.Zero ? null : Icon.FromHandle(shinfo.hIcon);
@@ -95,11 +95,11 @@ namespace Cyteno.Emaroo.Services
                     {
                         if (!_bitmapCache.TryGetBitmap(fullPath, kind, out bitmap))
                         {
-                            string tempPath = fullPath;
+                            string iconSourcePath = fullPath;
                             if (kind == MruItemKind.Directory)
-                                tempPath = Path.GetTempPath();
+                                iconSourcePath = Path.GetTempPath();
 
-                            Icon icon = GetFileIcon(tempPath);
+                            Icon icon = GetFileIcon(iconSourcePath);
                             if (icon != null)
                             {
                                 bitmap = icon.ToBitmap();

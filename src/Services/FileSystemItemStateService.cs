@@ -83,8 +83,7 @@ namespace Cyteno.Emaroo.Services
                 preference = MarkerFileHelper.CheckAdminRightsMarkerExists(fileName, MruItemKind.File) ? AdminRightsPreference.Demanded : AdminRightsPreference.Suppressed;
             }
 
-            var fileStateInfo = new FileStateInfo(physicalState, preference);
-            return fileStateInfo;
+            return new FileStateInfo(physicalState, preference);
         }
 
         public FileStateInfo GetDirectoryStateInfo(string directoryName)
@@ -133,8 +132,7 @@ namespace Cyteno.Emaroo.Services
                 preference = MarkerFileHelper.CheckAdminRightsMarkerExists(directoryName, MruItemKind.Directory) ? AdminRightsPreference.Demanded : AdminRightsPreference.Suppressed;
             }
 
-            var fileStateInfo = new FileStateInfo(physicalState, preference);
-            return fileStateInfo;
+            return new FileStateInfo(physicalState, preference);
         }
 
         private bool IsHostReachable(Uri uri)

@@ -51,10 +51,10 @@ namespace Cyteno.Emaroo.Services
 			// to the last visible page.
 			for (int pageIndex = CurrentInternalPageIndex - 1; pageIndex >= 0; pageIndex--)
 			{
-				var nextPage = this.PageCollectionProvider.Pages[pageIndex];
-				if (nextPage.IsVisible)
+				var previousPage = this.PageCollectionProvider.Pages[pageIndex];
+				if (previousPage.IsVisible)
 				{
-					prevPageId = nextPage.Id;
+					prevPageId = previousPage.Id;
 					break;
 				}
 			}
@@ -152,7 +152,7 @@ namespace Cyteno.Emaroo.Services
 				// stays set, but _previouslySelectedPage is not updated.
 				try
 				{
-					var newPage = (this.PageCollectionProvider.Pages[this._currentInternalPageIndex]);
+					var newPage = this.PageCollectionProvider.Pages[this._currentInternalPageIndex];
 					this.OnCurrentPageChanged(new PageChangedEventArgs(this._previouslySelectedPage, newPage));
 					this._previouslySelectedPage = this.PageCollectionProvider.Pages[this._currentInternalPageIndex];
 				}
