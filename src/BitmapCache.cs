@@ -88,9 +88,8 @@ namespace Cyteno.Emaroo
         public bool TryGetBitmap(string fullPath, MruItemKind kind, out Bitmap bitmap)
         {
             var key = GetKey(fullPath, kind);
-            var cachedBitmaps = this.IconsByKey;
             BitmapSerializationWrapper bitmapWrapper;
-            var containsKey = cachedBitmaps.TryGetValue(key, out bitmapWrapper);
+            var containsKey = IconsByKey.TryGetValue(key, out bitmapWrapper);
             if (containsKey)
             {
                 bitmap = bitmapWrapper.Bitmap;
@@ -133,8 +132,7 @@ namespace Cyteno.Emaroo
         /// </summary>
         public void Clear()
         {
-            var cachedBitmaps = this.IconsByKey;
-            cachedBitmaps.Clear();
+            IconsByKey.Clear();
             m_icons.Clear();
             m_keys.Clear();
         }

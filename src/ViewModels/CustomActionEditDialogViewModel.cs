@@ -160,22 +160,22 @@ namespace Cyteno.Emaroo.ViewModels
             return menuItems;
         }
 
-        private void AddDirectoryPathMenuItems(List<ContextMenuItemInfo> otherMenuItems, int batch)
+        private void AddDirectoryPathMenuItems(List<ContextMenuItemInfo> menuItems, int batch)
         {
             // The macro is the same in every case; only the tooltip wording follows the kind of
             // item the tab lists.
             switch (MruItemKind)
             {
                 case MruItemKind.File:
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory containing the file.", batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory containing the file.", batch));
                     break;
 
                 case MruItemKind.Directory:
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory.", batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory.", batch));
                     break;
 
                 case MruItemKind.Mixed:
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory / or the directory containing the file.", batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.DirPath, "The full path of the directory / or the directory containing the file.", batch));
                     break;
 
                 default:
@@ -184,12 +184,12 @@ namespace Cyteno.Emaroo.ViewModels
             }
         }
 
-        private static void AddDirectoryNameMenuItems(List<ContextMenuItemInfo> otherMenuItems, int batch)
+        private static void AddDirectoryNameMenuItems(List<ContextMenuItemInfo> menuItems, int batch)
         {
-            otherMenuItems.Add(CreateMenuItem(MacroKind.DirName, "The name of the directory.", batch));
+            menuItems.Add(CreateMenuItem(MacroKind.DirName, "The name of the directory.", batch));
         }
 
-        private void AddFileRelatedMenuItemsIfNecessary(IList<ContextMenuItemInfo> otherMenuItems, int batch)
+        private void AddFileRelatedMenuItemsIfNecessary(IList<ContextMenuItemInfo> menuItems, int batch)
         {
             // In mixed mode the file macros may expand to an empty string, so their tooltips say
             // so; otherwise the sentence just ends with a period.
@@ -199,17 +199,17 @@ namespace Cyteno.Emaroo.ViewModels
             {
                 case MruItemKind.File:
                 case MruItemKind.Mixed:
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.FilePath, "The full path of the file" + mixedModeSuffix, batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.FilePath, "The full path of the file" + mixedModeSuffix, batch));
 
                     // FileOrDirPath only matters when a tab can hold both files and directories.
                     if (MruItemKind == MruItemKind.Mixed)
                     {
-                        otherMenuItems.Add(CreateMenuItem(MacroKind.FileOrDirPath, "The full path of the file if the currently selected item is a file, the full path of the directory otherwise", batch));
+                        menuItems.Add(CreateMenuItem(MacroKind.FileOrDirPath, "The full path of the file if the currently selected item is a file, the full path of the directory otherwise", batch));
                     }
 
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.FileName, "The file name with extension" + mixedModeSuffix, batch));
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.FileNameWithoutExtension, "The file name without extension" + mixedModeSuffix, batch));
-                    otherMenuItems.Add(CreateMenuItem(MacroKind.FileExt, "The extension including the period" + mixedModeSuffix, batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.FileName, "The file name with extension" + mixedModeSuffix, batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.FileNameWithoutExtension, "The file name without extension" + mixedModeSuffix, batch));
+                    menuItems.Add(CreateMenuItem(MacroKind.FileExt, "The extension including the period" + mixedModeSuffix, batch));
                     break;
 
                 // Directory tabs have no file macros, so nothing is added.
@@ -268,23 +268,23 @@ namespace Cyteno.Emaroo.ViewModels
                 {
                     var subMenuItems = (from pi in groupInfo.ParameterInfos
                                         let displayNameInMenuItem = GetDisplayNameInMenuItem(pi.Parameter)
-                                        select (ParameterInfo: pi, DisplayNameInMenuItem: displayNameInMenuItem)).Select(a =>
+                                        select (ParameterInfo: pi, DisplayNameInMenuItem: displayNameInMenuItem)).Select(entry =>
                     {
                         return (
-                            ParameterInfo: a.ParameterInfo,
-                            DisplayNameInMenuItem: a.DisplayNameInMenuItem,
-                            DisplayNameInToolTip: GetDisplayNameInToolTip(a.ParameterInfo.Parameter));
-                    }).Where(a =>
+                            ParameterInfo: entry.ParameterInfo,
+                            DisplayNameInMenuItem: entry.DisplayNameInMenuItem,
+                            DisplayNameInToolTip: GetDisplayNameInToolTip(entry.ParameterInfo.Parameter));
+                    }).Where(entry =>
                     {
                         // Products whose ids appear in the configuration's hidden executables are
                         // left out of group submenus.
                         var hiddenProductIds = from hiddenExecutable in configuration.HiddenExecutables
                                                select hiddenExecutable.Id;
 
-                        return hiddenProductIds.All(p => p != a.ParameterInfo.Parameter);
-                    }).OrderBy(a => MacroId.GetIndex(a.ParameterInfo.Parameter)).Select(a =>
+                        return hiddenProductIds.All(hiddenProductId => hiddenProductId != entry.ParameterInfo.Parameter);
+                    }).OrderBy(entry => MacroId.GetIndex(entry.ParameterInfo.Parameter)).Select(entry =>
                     {
-                        return CreateMenuItem(a.DisplayNameInMenuItem, MacroHelper.GetMacroUsageText(macroKind, a.ParameterInfo.Parameter), toolTipDescriptionPrefix + " the executable of" + "\n" + a.DisplayNameInToolTip, a.ParameterInfo.Batch);
+                        return CreateMenuItem(entry.DisplayNameInMenuItem, MacroHelper.GetMacroUsageText(macroKind, entry.ParameterInfo.Parameter), toolTipDescriptionPrefix + " the executable of" + "\n" + entry.DisplayNameInToolTip, entry.ParameterInfo.Batch);
                     });
 
                     var groupMenuItem = new ContextMenuItemInfo(groupInfo.GroupName, subMenuItems) { Batch = subItemBatch };
@@ -314,16 +314,16 @@ namespace Cyteno.Emaroo.ViewModels
                             continue;
 
                         case 2:
-                            var pp1 = group.ParameterInfos[0];
-                            var pp2 = group.ParameterInfos[1];
+                            var firstParameterInfo = group.ParameterInfos[0];
+                            var secondParameterInfo = group.ParameterInfos[1];
 
-                            if (ProductFamilyId.IsFamilyId(pp1.Parameter) && ProductFamilyId.IsFamilyId(pp2.Parameter))
+                            if (ProductFamilyId.IsFamilyId(firstParameterInfo.Parameter) && ProductFamilyId.IsFamilyId(secondParameterInfo.Parameter))
                             {
                                 AddGroupMenuItem(group);
                             }
                             else
                             {
-                                AddProductOrFamilyMenuItem(pp1);
+                                AddProductOrFamilyMenuItem(firstParameterInfo);
                             }
 
                             continue;
@@ -392,15 +392,15 @@ namespace Cyteno.Emaroo.ViewModels
         {
             var result = new Dictionary<string, ParameterGroupInfo>();
 
-            foreach (var productInfo in parameterInfos)
+            foreach (var parameterInfo in parameterInfos)
             {
-                if (!result.TryGetValue(productInfo.GroupName, out ParameterGroupInfo info))
+                if (!result.TryGetValue(parameterInfo.GroupName, out ParameterGroupInfo info))
                 {
-                    info = new ParameterGroupInfo(productInfo.GroupName);
-                    result[productInfo.GroupName] = info;
+                    info = new ParameterGroupInfo(parameterInfo.GroupName);
+                    result[parameterInfo.GroupName] = info;
                 }
 
-                info.ParameterInfos.Add(productInfo);
+                info.ParameterInfos.Add(parameterInfo);
             }
 
             return result.OrderBy(keyValuePair => ProductGroupName.GetGroupIndex(keyValuePair.Key)).Select(keyValuePair => keyValuePair.Value).ToArray();
@@ -434,8 +434,7 @@ namespace Cyteno.Emaroo.ViewModels
 
         private static ContextMenuItemInfo GetOtherMenuItem(List<ContextMenuItemInfo> otherMenuItems, int batch)
         {
-            var otherItem = new ContextMenuItemInfo("Other", otherMenuItems) { Batch = batch };
-            return otherItem;
+            return new ContextMenuItemInfo("Other", otherMenuItems) { Batch = batch };
         }
     }
 }

@@ -51,10 +51,8 @@ namespace Cyteno.Emaroo.ViewModels
 		/// </summary>
 		public ExecutableConfiguration GetConfiguration(Func<object, bool> includeItem)
 		{
-			var activatedCustomActions = CustomActions.Where(viewModel => includeItem(viewModel)).Select(viewModel => viewModel.GetConfiguration());
-			var executableConfiguration = new ExecutableConfiguration { Id = PageId, DisplayName = DisplayName, CustomActions = activatedCustomActions.ToArray() };
-			
-			return executableConfiguration;
+			var includedCustomActions = CustomActions.Where(viewModel => includeItem(viewModel)).Select(viewModel => viewModel.GetConfiguration());
+			return new ExecutableConfiguration { Id = PageId, DisplayName = DisplayName, CustomActions = includedCustomActions.ToArray() };
 		}
 	}
 }

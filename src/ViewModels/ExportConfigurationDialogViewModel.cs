@@ -40,11 +40,7 @@ namespace Cyteno.Emaroo.ViewModels
 
             // Executables without any custom actions return null from
             // CreateCustomActionsExecutableNode and are dropped here.
-            var customActionNodes = CustomActionsProvider.GetExecutableConfigurationViewModels().Select(executableConfigurationViewModel => new
-            {
-                executableConfigurationViewModel,
-                node = CreateCustomActionsExecutableNode(executableConfigurationViewModel)
-            }).Where(a => a.node != null).Select(a => a.node);
+            var customActionNodes = CustomActionsProvider.GetExecutableConfigurationViewModels().Select(executableConfigurationViewModel => CreateCustomActionsExecutableNode(executableConfigurationViewModel)).Where(node => node != null);
 
             var customActionsNode = new CheckBoxTreeViewNodeViewModel(new ConfigurationTreeGroupViewModel("Custom Actions"), isChecked: true, isVisible: true, isExpanded: false);
             customActionsNode.Children.AddRange(customActionNodes);
@@ -66,16 +62,16 @@ namespace Cyteno.Emaroo.ViewModels
         private static bool? GetAggregatedCheckedState(IEnumerable<CheckBoxTreeViewNodeViewModel> nodes)
         {
             bool atLeastOneChecked = false;
-            bool atLeatOneUnchecked = false;
+            bool atLeastOneUnchecked = false;
             foreach (var node in nodes)
             {
                 if (node.IsChecked == true)
                     atLeastOneChecked = true;
                 if (node.IsChecked == false)
-                    atLeatOneUnchecked = true;
+                    atLeastOneUnchecked = true;
             }
 
-            return (atLeastOneChecked && atLeatOneUnchecked) ? null : (bool?) atLeastOneChecked;
+            return (atLeastOneChecked && atLeastOneUnchecked) ? null : (bool?) atLeastOneChecked;
         }
 
         private CheckBoxTreeViewNodeViewModel CreateHiddenExecutableNode(HiddenExecutableConfiguration hiddenExecutable)

@@ -108,10 +108,10 @@ namespace Cyteno.Emaroo.ViewModels
 		/// <summary>
 		/// Filter for the root view; anything that is not a tree node passes through unfiltered.
 		/// </summary>
-		private static bool OnlyVisibleNodesFilter(object obj)
+		private static bool OnlyVisibleNodesFilter(object item)
 		{
 			// The parameter can be of type object, e.g. the special disabled "Enter Custom Action..." placeholder item.
-			ImportConfigurationTreeViewNodeViewModel importConfigurationTreeViewNodeViewModel = obj as ImportConfigurationTreeViewNodeViewModel;
+			ImportConfigurationTreeViewNodeViewModel importConfigurationTreeViewNodeViewModel = item as ImportConfigurationTreeViewNodeViewModel;
 
 			// Always show non-ImportConfigurationTreeViewNodeViewModel items.
 			if (importConfigurationTreeViewNodeViewModel == null) return true;

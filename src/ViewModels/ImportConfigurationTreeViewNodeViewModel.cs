@@ -54,9 +54,9 @@ namespace Cyteno.Emaroo.ViewModels
 			VisibleChildren.Refresh();
 		}
 
-		private static bool OnlyVisibleNodesFilter(object obj)
+		private static bool OnlyVisibleNodesFilter(object item)
 		{
-			ImportConfigurationTreeViewNodeViewModel importConfigurationTreeViewNodeViewModel = obj as ImportConfigurationTreeViewNodeViewModel;
+			ImportConfigurationTreeViewNodeViewModel importConfigurationTreeViewNodeViewModel = item as ImportConfigurationTreeViewNodeViewModel;
 			// Always show non-ImportConfigurationTreeViewNodeViewModel items.
 			if (importConfigurationTreeViewNodeViewModel == null) return true;
 

@@ -203,7 +203,7 @@ namespace Cyteno.Emaroo.ViewModels
 
         #endregion
 
-        private void HandleIsSetupCompleteChanged(object s, EventArgs e)
+        private void HandleIsSetupCompleteChanged(object sender, EventArgs e)
         {
             IsSetupComplete = _mruProvider.IsSetupComplete;
             RebuildMruList();

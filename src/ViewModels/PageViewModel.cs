@@ -24,7 +24,7 @@ namespace Cyteno.Emaroo.ViewModels
             HeaderText = headerText;
             // Pages created with PageVisibility.Always cannot be hidden through configuration.
             IsAlwaysVisible = (visibility == PageVisibility.Always);
-            GotoPageCommand = new ActionCommand(ExecuteGotoPageCommand, CanExecuteExecuteGotoPageCommand);
+            GotoPageCommand = new ActionCommand(ExecuteGotoPageCommand, CanExecuteGotoPageCommand);
         }
 
         [Import]
@@ -66,9 +66,9 @@ namespace Cyteno.Emaroo.ViewModels
             {
                 // Underscores are removed for the display name, e.g. "_Word" gives "Word", while
                 // HeaderText keeps them.
-                var headerTextNumeric = (value ?? "").Replace("_", String.Empty);
+                var headerTextWithoutUnderscores = (value ?? "").Replace("_", String.Empty);
                 SetValue(ref _headerText, value);
-                ApplicationName = headerTextNumeric;
+                ApplicationName = headerTextWithoutUnderscores;
             }
         }
 
@@ -108,7 +108,7 @@ namespace Cyteno.Emaroo.ViewModels
         /// Navigation is offered only for a visible page that is not already the current one, and
         /// only once a selection service has been injected.
         /// </summary>
-        private bool CanExecuteExecuteGotoPageCommand() => 
+        private bool CanExecuteGotoPageCommand() => 
             IsVisible && PageSelectionService != null && (PageSelectionService.CurrentPage == null || PageSelectionService.CurrentPage.Id != Id);
         private void ExecuteGotoPageCommand() => PageSelectionService.GotoPage(Id);
 
